@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// No behaviour; attaching it changes nothing.
+/// </summary>
+public class FlipUpAnimation : MonoBehaviour {
+	
+	
+	
+}

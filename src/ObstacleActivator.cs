@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// Trigger volume that lights its obstacle when the player enters it.
+/// </summary>
+public class ObstacleActivator : MonoBehaviour
+{
+    public Obstacle myObstacle;
+    AudioSource obsSource;
+    AudioHandler ObstacleSfx;
+
+    private void OnTriggerEnter(Collider collision)
+    {
+        if (collision.gameObject.tag.Equals(Constants.Player_Tag))
+        {
+            // The activation sound plays before the null check on myObstacle, so an empty
+            // myObstacle with sound on throws here.
+            if(PreferenceManager.GetSoundState == 1)
+            {
+                PlaySoundEffectOnActivation(myObstacle);    
+            }
+
+            if (myObstacle != null)
+            {
+                myObstacle.SetInTarget();
+            }
+        }
+    }
+
+    void PlaySoundEffectOnActivation(Obstacle obstacle)
+    {
+        // The first activation adds and caches an AudioSource on the obstacle; later ones replay
+        // that source.
+        if(obstacle.gameObject.GetComponent<AudioSource>() == null)
+        {
+            obsSource = obstacle.gameObject.AddComponent<AudioSource>();
+            obsSource.playOnAwake = false;
+            ObstacleSfx = ReferenceManager.instance.audioHandler;
+            obsSource.clip = ObstacleSfx.RotatorObstacleSfx;
+            obsSource.Play();
+
+            
+        }
+        else
+        {
+            if (obsSource == null)
+            {
+                obsSource = obstacle.gameObject.GetComponent<AudioSource>();
+            }
+            obsSource.Play();
+        }
+    }
+}
