@@ -76,6 +76,18 @@ public class EnvironmentSpawnManager : MonoBehaviour
 
     void SpawnOnInitialize()
     {
+        if (GameManager.instance.isContinued)
+        {
+            GameManager.instance.DestroyAllAssets();
+        }
+        ResetDifficulty();
+        patches.Clear();
+        currentPatchCount = 0;
+        envirosPassed = 0;
+        enviromentsCompleted = 0;
+        Instantiate(sheep, enviroment);
+        SpawnLoop(InitialSpawnCount);
+        patches[0].myProxyTrigger.isRunning = true;
     }
 
     void SpawnLoop(int loopCount)

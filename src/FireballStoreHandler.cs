@@ -22,7 +22,7 @@ public class FireballStoreHandler : MonoBehaviour {
 		if(ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].activeInHierarchy)
 		{
 			ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].GetComponent<LooseScreen>().isTimeRunning = true;
-			ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].GetComponent<LooseScreen>().continuePanel.UnPause();
+			ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].GetComponent<LooseScreen>().continuePanel.UnPauseContinueMusic();
 			ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].gameObject.GetComponent<AudioSource>().UnPause();
 		}
 		ReferenceManager.instance.uiManager.OnBackButton(gameObject);

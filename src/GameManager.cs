@@ -286,26 +286,27 @@ public class GameManager : MonoBehaviour
 
     public void ChangeInvisibilityAndSpeed()
     {
-
+        SetGameMode(Constants.Invincibility);
     }
 
     public void GetHeadStart()
     {
-
+        SetGameMode(Constants.HeadStart);
     }
 
     public void MoveFaster()
     {
-
+        SetGameMode(Constants.MoveFaster);
     }
 
     public void MoveSlower()
     {
+        SetGameMode(Constants.MoveSlower);
     }
 
     public void CoinsMegnet()
     {
-
+        SetGameMode(Constants.CoinsMegnet);
     }
 
     public void MoreFireballs(int rubies)
@@ -321,6 +322,7 @@ public class GameManager : MonoBehaviour
 
     public void SetGameMode(int perksNumber)
     {
+        PreferenceManager.GetPerksState = perksNumber;
     }
 
     /// <summary>

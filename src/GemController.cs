@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using LevelSystem;
 
 /// <summary>
 /// A collectible coin. Without the magnet it pops up, scales in, then credits the currency. With

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using UnityEngine.Purchasing;
-using Facebook.Unity;
 
 public class IapCallBakManager : MonoBehaviour
 {

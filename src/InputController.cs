@@ -33,6 +33,16 @@ public class InputController : MonoBehaviour {
                 // Mouse input for android release
                 if (Input.GetMouseButtonDown(0) && GameManager.instance.isGameRunning)
                 {
+                    foreach (Obstacle obstacle in FindObjectsOfType(typeof(Obstacle)) as Obstacle[])
+                    {
+                        if (obstacle.isInTarget)
+                            obstacle.MoveObstacle();
+                    }
+                    foreach (TutorialObstacle obstacle in FindObjectsOfType(typeof(TutorialObstacle)) as TutorialObstacle[])
+                    {
+                        if (obstacle.isInTarget)
+                            obstacle.MoveObstacle();
+                    }
                 }
             }
         }

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using ArabicSupport;
 using UnityEngine.Events;
 using PlayFab.ClientModels;
-using Facebook.Unity;
 /// <summary>
 /// Holds one row's UI references plus the PlayFab id and country code that Leaderboard fills in.
 /// </summary>

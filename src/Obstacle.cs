@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Facebook.Unity;
 
 /// <summary>
 /// Drives one track obstacle: toggles between its two states on each MoveObstacle call and lights

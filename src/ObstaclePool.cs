@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Adds nothing of its own; pooling behaviour comes from ConstantObjectPool.
+/// Adds nothing of its own; pooling behaviour comes from ObjectPoolBase.
 /// </summary>
-public class ObstaclePool : ConstantObjectPool
+public class ObstaclePool : ObjectPoolBase
 {
     #region Variables
     #endregion Variables

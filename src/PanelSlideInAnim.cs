@@ -83,6 +83,7 @@ public class PanelSlideInAnim : MonoBehaviour {
 	
 	public void PlaySound()
 	{
+		ReferenceManager.instance.audioHandler.PlaySingleSoundEffect(popUPSound);
 	}
 	public void OnComplete()
 	{

@@ -54,6 +54,7 @@ public class PanelSlideUpAnim : MonoBehaviour {
 	}
 	public void PlaySound()
 	{
+		ReferenceManager.instance.audioHandler.PlaySingleSoundEffect(popUPSound);
 	}
 	void OnComplete()
 	{

@@ -1,6 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
-using LevelSystem;
 
 /// <summary>
 /// Keeps this object at a fixed offset from the player, easing toward it each frame.

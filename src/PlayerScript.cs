@@ -55,6 +55,11 @@ public class PlayerScript : MonoBehaviour
     private GameObject obj2;
     private GameObject obj3;
 
+    void Awake()
+    {
+        ReferenceManager.instance.playerScript = this;
+    }
+
     void Start()
     {
         rb = GetComponent<Rigidbody>();
@@ -295,6 +300,9 @@ public class PlayerScript : MonoBehaviour
 
     public void OnObstacleHit()
     {
+        SetZoomInCamera();
+        OnDeath();
+        ReferenceManager.instance.playerCameraFolllow.SetPlayerDeathAnimationOver();
     }
 
     public void OnObsatcleHitDuringInvincibility()

@@ -41,6 +41,14 @@ public class ReferenceManager : MonoBehaviour
 
     public Censor censor;
 
+    public PlayerScript playerScript;
+
+    public PlayerCameraFollow playerCameraFolllow;
+
+    public PlayerCloneManager playerClone;
+
+    public EnvironmentSpawnManager environmentSpawnManager;
+
     private static bool IsSpawningdone = false;
 
     private void Awake()

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Facebook.Unity;
 
 /// <summary>
 /// Settings screen. Each toggle stores an int flag in PreferenceManager, where 1 means on (or
@@ -9,9 +8,9 @@ using Facebook.Unity;
 /// </summary>
 public class SettingsScript : MonoBehaviour
 {
-    public SocialButtonScript facebookButtonScript;
-    public SocialButtonScript instagramButtonScript;
-    public SocialButtonScript rateUsButtonScript;
+    public FacebookButtonScript facebookButtonScript;
+    public FacebookButtonScript instagramButtonScript;
+    public FacebookButtonScript rateUsButtonScript;
 
     public GameObject SettingsBackButton;
     public GameObject CreditsBackButton;

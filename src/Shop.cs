@@ -160,8 +160,8 @@ public class Shop : MonoBehaviour
         if(ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].activeInHierarchy)
         {
             ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].GetComponent<LooseScreen>().isTimeRunning = true;
-            ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].GetComponent<LooseScreen>().continuePanel.UnPause();
-            ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].GetComponent<LooseScreen>().continuePanel.UnPause();
+            ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].GetComponent<LooseScreen>().continuePanel.UnPauseContinueMusic();
+            ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].GetComponent<LooseScreen>().continuePanel.UnPauseContinueMusic();
             ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].gameObject.GetComponent<AudioSource>().UnPause();
         }
 
@@ -193,14 +193,14 @@ public class Shop : MonoBehaviour
             MissionsScript tempMS = ReferenceManager.instance.uiManager.PanelsRerefences["Missions"].GetComponent<MissionsScript>();
             if (!PanelInList[currentStoreInFocus].Tiles[index].IsColorMesh)
             {
-                tempMS.OnItem(true);
+                tempMS.OnItem.Invoke(true);
                 ItemTweener.isHead = true;
                 ItemTweener.isBody = false;
                 ItemTweener.isPerk = false;
             }
             else if (PanelInList[currentStoreInFocus].Tiles[index].IsColorMesh)
             {
-                tempMS.OnItem(false);
+                tempMS.OnItem.Invoke(false);
                 ItemTweener.isBody = true;
                 ItemTweener.isHead = false;
                 ItemTweener.isPerk = false;
@@ -228,14 +228,14 @@ public class Shop : MonoBehaviour
             if (currentStoreInFocus == 0 || currentStoreInFocus == 1)
             {
                 Debug.Log("inside head");
-                tempMS.OnItem(true);
+                tempMS.OnItem.Invoke(true);
                 ItemTweener.isHead = true;
                 ItemTweener.isBody = false;
                 ItemTweener.isPerk = false;
             }
             if (PanelInList[currentStoreInFocus].Tiles[PanelInList[currentStoreInFocus].currentIndex].isBody)
             {
-                tempMS.OnItem(false);
+                tempMS.OnItem.Invoke(false);
                 ItemTweener.isBody = true;
                 ItemTweener.isHead = false;
                 ItemTweener.isPerk = false;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Analytics;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
@@ -127,6 +126,7 @@ public class UIManager : MonoBehaviour
         rewardMainMenu = PanelsRerefences["MainMenu"].GetComponent<MainMenu>().dailyRewardMainMenu;
         rewardLooseScreen = PanelsRerefences["LooseScreen"].GetComponent<LooseScreen>().dailyRewardLooseScreen;
         SetMainMenu();
+        CheckIfAnyHeadsUnlock();
     }
 
     private void SetMainMenu()
