@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -54,9 +55,11 @@ namespace Example
             }
         }
 
+        /// <summary>The object at a path from the root; a '*' step stands for any one name (the first match, active ones first).</summary>
         public static GameObject Find(string path)
         {
-            GameObject go = Host.Find(path);
+            string pattern = "^" + string.Join("/", path.Trim('/').Split('/').Select(step => step == "*" ? "[^/]+" : Regex.Escape(step))) + "$";
+            GameObject go = Host.SceneObjects().Where(o => Regex.IsMatch(Host.PathOf(o), pattern)).OrderBy(o => o.activeInHierarchy ? 0 : 1).FirstOrDefault();
             if (go == null)
             {
                 throw new ArgumentException("no object " + path);
@@ -144,7 +147,7 @@ namespace Example
                 foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 {
                     object value = f.GetValue(c);
-                    if (value == null || value is System.Collections.ICollection || value is Delegate || value is UnityEngine.Events.UnityEventBase)
+                    if (f.DeclaringType == typeof(UnityEngine.Object) || value == null || value is System.Collections.ICollection || value is Delegate || value is UnityEngine.Events.UnityEventBase)
                     {
                         continue;
                     }

@@ -62,7 +62,9 @@ namespace Example
             Build.Add<GAManager>(managers);
             Build.Add<InputController>(managers);
             Build.Add<LevelManager>(managers);
-            Build.Add<HurdleSpawner>(managers);
+            // The older version's hurdle spawner that GameManager.ResetAllGame finds here; off, since each
+            // level's platform carries the working one.
+            Build.Add<HurdleSpawner>(managers).enabled = false;
             SoundManager sound = Build.Add<SoundManager>(managers);
             sound.source = Build.Source(managers);
             Build.Add<EventManager>(managers);

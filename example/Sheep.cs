@@ -39,7 +39,8 @@ namespace Example
 
             Build.Add<ButcherSpawner>(Build.Obj("ButcherSpawner"));
 
-            GameObject sheepCamera = Build.Obj("SheepCamera");
+            GameObject sheepCamera = Build.Obj("SheepCamera", null, "MainCamera");
+            Build.Add<Camera>(sheepCamera);
             sheepCamera.transform.position = new Vector3(0, 12, -10);
             CameraFollow follow = Build.Add<CameraFollow>(sheepCamera);
             follow.target = sheepParent.transform;

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -55,8 +56,8 @@ public class LevelManager : MonoBehaviour
             string envirntoment = Constants.IsArMode ? "AR_Environment" : "Enviroment";
             currentPlatform = Instantiate(platformPrefab, GameObject.FindWithTag(envirntoment).transform);
             // The platform's HurdleSpawner reads the level in its Start, so each platform spawns
-            // the hazards of its own level.
-            currentPlatform.GetComponent<HurdleSpawner>().StartSpawningHurdles();
+            // the hazards of its own level, from the next frame on.
+            StartCoroutine(StartHurdles(currentPlatform.GetComponent<HurdleSpawner>()));
         }
         Invoke("LevelUp", levelTime);
     }
@@ -75,6 +76,12 @@ public class LevelManager : MonoBehaviour
             Destroy(currentPlatform);
         }
         SpawnPlatform();
+    }
+
+    private IEnumerator StartHurdles(HurdleSpawner spawner)
+    {
+        yield return null;
+        spawner.StartSpawningHurdles();
     }
 
     public void CancelLevelUpInvoke()

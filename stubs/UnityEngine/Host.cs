@@ -103,13 +103,6 @@ namespace UnityEngine
             evt.AddPersistent(target, method, argument);
         }
 
-        /// <summary>The active scene objects at a path such as "Canvas/MainMenu(Clone)/Play".</summary>
-        public static GameObject Find(string path)
-        {
-            return Engine.SceneObjects().FirstOrDefault(go => go.activeInHierarchy && PathOf(go) == path.Trim('/'))
-                ?? Engine.SceneObjects().FirstOrDefault(go => PathOf(go) == path.Trim('/'));
-        }
-
         public static string PathOf(GameObject go)
         {
             return go.transform.parentTransform == null ? go.name : PathOf(go.transform.parentTransform.gameObject) + "/" + go.name;
