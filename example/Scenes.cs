@@ -209,8 +209,8 @@ namespace Example
             Build.Add<HeadStartParticles>(headStart).mySource = Build.Source(headStart);
             script.HeadStartParticles = headStart;
             GameObject timer = Build.Obj("InvincibilityTimer", player, null, false);
-            Build.Source(timer);
             InvincibilityTimer invincibility = Build.Add<InvincibilityTimer>(timer);
+            invincibility.mySource = Build.Source(timer);
             invincibility.myText = Build.Add<TextMesh>(timer);
             script.invincibilityTimer = invincibility;
             PlayerInvincibilityGlowHandler glow = Build.Add<PlayerInvincibilityGlowHandler>(player);
@@ -307,7 +307,8 @@ namespace Example
             }
             Build.Add<ShakeCameraOnOstacleHit>(root);
             Build.Add<BoxCollider>(obstacle.targetParent);
-            Build.Add<ObstacleHit>(obstacle.targetParent);
+            // A patch's first obstacle is one an invincible player survives; the others end invincibility.
+            Build.Add<ObstacleHit>(obstacle.targetParent).CanEffectPlayer = name == "Obstacle1";
             Build.Add<ObstaclePlayerPush>(obstacle.targetParent);
             GameObject activator = Build.Obj("Activator", root);
             activator.transform.localPosition = new Vector3(6, 0.5f, 0);

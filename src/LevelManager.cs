@@ -81,7 +81,11 @@ public class LevelManager : MonoBehaviour
     private IEnumerator StartHurdles(HurdleSpawner spawner)
     {
         yield return null;
-        spawner.StartSpawningHurdles();
+        // A continue clears the track, this platform with it, in the same start.
+        if (spawner != null)
+        {
+            spawner.StartSpawningHurdles();
+        }
     }
 
     public void CancelLevelUpInvoke()

@@ -220,6 +220,7 @@ namespace UnityEngine
             RunCoroutines();
             Host.RaiseTick(dt * Time.timeScale, dt);
             Send("LateUpdate");
+            Render();
             Send("OnGUI");
             phase = EndOfFrame;
             RunCoroutines();
@@ -239,6 +240,23 @@ namespace UnityEngine
                 }
             }
             Input.EndFrame();
+        }
+
+        /// <summary>Nothing is drawn: an object with a renderer counts as visible while it is active.</summary>
+        private static void Render()
+        {
+            foreach (GameObject go in SceneObjects().ToList())
+            {
+                bool visible = go.activeInHierarchy && go.components.Exists(c => c is Renderer r && r.enabled && !c.destroyed);
+                if (visible != go.visible)
+                {
+                    go.visible = visible;
+                    foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
+                    {
+                        Call(mb, visible ? "OnBecameVisible" : "OnBecameInvisible");
+                    }
+                }
+            }
         }
 
         private static void RunInvokes()

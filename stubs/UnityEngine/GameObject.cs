@@ -12,6 +12,7 @@ namespace UnityEngine
         [NonSerialized] internal bool activeSelfFlag = true;
         [NonSerialized] internal bool isPrefab;
         [NonSerialized] internal bool persistent;
+        [NonSerialized] internal bool visible;
         [NonSerialized] public Transform transform;
         [NonSerialized] public string tag = "Untagged";
         [NonSerialized] public int layer;

@@ -3,7 +3,7 @@
 // (read from a file), SystemInfo and SceneManager.
 // Settings (environment variables): UNITY_PLAYERPREFS (the preferences file; default under the
 // user's data folder), UNITY_REMOTE_SETTINGS (a key=value file for the remote settings service),
-// UNITY_OFFLINE=1 (no internet), UNITY_SEED (the random seed).
+// UNITY_OFFLINE=1 (no internet), UNITY_DEVICE_ID (the device's id).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
