@@ -116,11 +116,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return m_Enabled && owner != null && owner.activeInHierarchy; }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -150,16 +145,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             Engine.invokes.RemoveAll(i => i.target == (object)this && i.method == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.invokes.Exists(i => i.target == (object)this && i.method == methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return Engine.invokes.Exists(i => i.target == (object)this);
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)

@@ -10,13 +10,8 @@ namespace UnityEngine
     {
     }
 
-    public class Texture2D : Texture
-    {
-    }
-
     public class Sprite : Object
     {
-        public Texture2D texture;
     }
 
     public class Font : Object
@@ -73,14 +68,6 @@ namespace UnityEngine
             Texture texture;
             return textures.TryGetValue(property, out texture) ? texture : null;
         }
-
-        public void SetColor(string property, Color value)
-        {
-            if (property == "_Color")
-            {
-                color = value;
-            }
-        }
     }
 
     public class Renderer : Component
@@ -117,11 +104,6 @@ namespace UnityEngine
                 instanced = false;
             }
         }
-
-        public bool isVisible
-        {
-            get { return enabled && gameObject.activeInHierarchy; }
-        }
     }
 
     public class MeshRenderer : Renderer
@@ -143,11 +125,6 @@ namespace UnityEngine
             calls.Add("SetTrigger " + name);
         }
 
-        public void ResetTrigger(string name)
-        {
-            calls.Add("ResetTrigger " + name);
-        }
-
         public void SetBool(string name, bool value)
         {
             parameters[name] = value;
@@ -163,18 +140,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value)
         {
             parameters[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            object value;
-            return parameters.TryGetValue(name, out value) ? (float)value : 0f;
-        }
-
-        public void SetInteger(string name, int value)
-        {
-            parameters[name] = value;
-            calls.Add("SetInteger " + name + " " + value);
         }
 
         public void Play(string stateName)
@@ -259,20 +224,5 @@ namespace UnityEngine
     {
         public string text = "";
         public Color color = Color.white;
-    }
-
-    public class ParticleSystem : Component
-    {
-        [NonSerialized] public bool isPlaying;
-
-        public void Play()
-        {
-            isPlaying = true;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
-        }
     }
 }

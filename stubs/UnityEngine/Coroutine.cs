@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: coroutines and their yield instructions (null, WaitForSeconds,
-// WaitForSecondsRealtime, WaitForEndOfFrame, a nested IEnumerator or Coroutine, an AsyncOperation).
+// WaitForEndOfFrame, a nested IEnumerator or Coroutine, an AsyncOperation).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,74 +22,6 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction
     {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-
-        public object Current
-        {
-            get { return null; }
-        }
-
-        public bool MoveNext()
-        {
-            return keepWaiting;
-        }
-
-        public void Reset()
-        {
-        }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        private readonly float until;
-
-        public WaitForSecondsRealtime(float time)
-        {
-            until = Time.realtimeSinceStartup + time;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return Time.realtimeSinceStartup < until; }
-        }
-    }
-
-    public class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !predicate(); }
-        }
-    }
-
-    public class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return predicate(); }
-        }
     }
 
     public class AsyncOperation : YieldInstruction

@@ -11,8 +11,6 @@ namespace UnityEngine.Events
 
     public delegate void UnityAction<T0>(T0 arg0);
 
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-
     [Serializable]
     public class PersistentCall
     {
@@ -30,11 +28,6 @@ namespace UnityEngine.Events
         internal void AddPersistent(Object target, string method, object argument)
         {
             m_PersistentCalls.Add(new PersistentCall { target = target, methodName = method, value = argument, argument = argument == null ? null : argument.ToString() });
-        }
-
-        public int GetPersistentEventCount()
-        {
-            return m_PersistentCalls.Count;
         }
 
         protected void InvokePersistent(object[] dynamicArguments)

@@ -150,11 +150,6 @@ namespace UnityEngine
             return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         }
 
-        public Component GetComponent(string type)
-        {
-            return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-        }
-
         public T GetComponentInChildren<T>()
         {
             return GetComponentInChildren<T>(false);
@@ -254,11 +249,6 @@ namespace UnityEngine
         public static GameObject FindWithTag(string tag)
         {
             return FindGameObjectsWithTag(tag).FirstOrDefault();
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)

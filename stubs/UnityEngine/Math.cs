@@ -16,11 +16,6 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static Vector2 zero { get { return new Vector2(0, 0); } }
-        public static Vector2 one { get { return new Vector2(1, 1); } }
-        public static Vector2 up { get { return new Vector2(0, 1); } }
-        public static Vector2 right { get { return new Vector2(1, 0); } }
-
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
@@ -31,12 +26,6 @@ namespace UnityEngine
         public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-
-        public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-        }
 
         public override bool Equals(object other) { return other is Vector2 v && this == v; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
@@ -67,12 +56,9 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-        public static Vector3 down { get { return new Vector3(0, -1, 0); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
         public static Vector3 back { get { return new Vector3(0, 0, -1); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-        public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
-
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
@@ -98,8 +84,6 @@ namespace UnityEngine
         public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
         public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-        public static Vector3 Normalize(Vector3 v) { return v.normalized; }
-
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             return LerpUnclamped(a, b, Mathf.Clamp01(t));
@@ -271,48 +255,6 @@ namespace UnityEngine
             return Euler(pitch, yaw, 0f);
         }
 
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-        {
-            return Slerp(a, b, t);
-        }
-
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float dot = Dot(a, b);
-            if (dot < 0f)
-            {
-                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-                dot = -dot;
-            }
-            if (dot > 0.9995f)
-            {
-                return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-            }
-            float theta = (float)Math.Acos(dot);
-            float sa = (float)Math.Sin((1 - t) * theta) / (float)Math.Sin(theta);
-            float sb = (float)Math.Sin(t * theta) / (float)Math.Sin(theta);
-            return new Quaternion(a.x * sa + b.x * sb, a.y * sa + b.y * sb, a.z * sa + b.z * sb, a.w * sa + b.w * sb);
-        }
-
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return dot > 0.999999f ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
-        }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            return angle == 0f ? to : Slerp(from, to, Math.Min(1f, maxDegreesDelta / angle));
-        }
-
-        private static Quaternion Normalize(Quaternion q)
-        {
-            float m = (float)Math.Sqrt(Dot(q, q));
-            return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
-        }
-
         public override bool Equals(object other) { return other is Quaternion q && this == q; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2 ^ w.GetHashCode() >> 1; }
         public override string ToString() { return eulerAngles.ToString(); }
@@ -331,15 +273,8 @@ namespace UnityEngine
         public static int Min(int a, int b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Max(int a, int b) { return a > b ? a : b; }
-        public static float Sin(float f) { return (float)Math.Sin(f); }
-        public static float Cos(float f) { return (float)Math.Cos(f); }
-        public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-        public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-        public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
         public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
-        public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
         public static float Floor(float f) { return (float)Math.Floor(f); }
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static float Ceil(float f) { return (float)Math.Ceiling(f); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 
@@ -349,18 +284,13 @@ namespace UnityEngine
 
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
-        public static float InverseLerp(float a, float b, float value)
-        {
-            return a != b ? Clamp01((value - a) / (b - a)) : 0f;
-        }
-
         public static float MoveTowards(float current, float target, float maxDelta)
         {
             if (Math.Abs(target - current) <= maxDelta)
             {
                 return target;
             }
-            return current + Sign(target - current) * maxDelta;
+            return current + Math.Sign(target - current) * maxDelta;
         }
 
         public static float Repeat(float t, float length)
@@ -372,11 +302,6 @@ namespace UnityEngine
         {
             t = Repeat(t, length * 2f);
             return length - Math.Abs(t - length);
-        }
-
-        public static bool Approximately(float a, float b)
-        {
-            return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), 1e-5f);
         }
     }
 
@@ -401,14 +326,9 @@ namespace UnityEngine
         }
 
         public static Color white { get { return new Color(1, 1, 1, 1); } }
-        public static Color black { get { return new Color(0, 0, 0, 1); } }
         public static Color red { get { return new Color(1, 0, 0, 1); } }
         public static Color green { get { return new Color(0, 1, 0, 1); } }
         public static Color blue { get { return new Color(0, 0, 1, 1); } }
-        public static Color yellow { get { return new Color(1, 0.92156863f, 0.015686275f, 1); } }
-        public static Color clear { get { return new Color(0, 0, 0, 0); } }
-        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
-
         public static Color Lerp(Color a, Color b, float t)
         {
             t = Mathf.Clamp01(t);
@@ -443,17 +363,10 @@ namespace UnityEngine
     {
         private static System.Random random = new System.Random();
 
-        internal static void Seed(int seed)
+        public static void InitState(int seed)
         {
             random = new System.Random(seed);
         }
-
-        public static void InitState(int seed)
-        {
-            Seed(seed);
-        }
-
-        public static float value { get { return (float)random.NextDouble(); } }
 
         public static Vector2 insideUnitCircle
         {

@@ -53,11 +53,6 @@ namespace UnityEngine
             return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
-        public int GetInstanceID()
-        {
-            return GetHashCode();
-        }
-
         public override string ToString()
         {
             return name + " (" + GetType().Name + ")";
@@ -167,11 +162,6 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HideInInspector : Attribute
-    {
-    }
-
     public class PropertyAttribute : Attribute
     {
     }
@@ -197,24 +187,6 @@ namespace UnityEngine
     public class RangeAttribute : PropertyAttribute
     {
         public RangeAttribute(float min, float max)
-        {
-        }
-    }
-
-    public class TooltipAttribute : PropertyAttribute
-    {
-        public TooltipAttribute(string tooltip)
-        {
-        }
-    }
-
-    public class TextAreaAttribute : PropertyAttribute
-    {
-        public TextAreaAttribute()
-        {
-        }
-
-        public TextAreaAttribute(int minLines, int maxLines)
         {
         }
     }

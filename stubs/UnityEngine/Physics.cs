@@ -15,13 +15,6 @@ namespace UnityEngine
         VelocityChange
     }
 
-    public enum RigidbodyConstraints
-    {
-        None = 0,
-        FreezeRotation = 112,
-        FreezeAll = 126
-    }
-
     public struct Bounds
     {
         public Vector3 center;
@@ -56,8 +49,6 @@ namespace UnityEngine
         public bool isKinematic;
         public bool useGravity = true;
         public float mass = 1f;
-        public RigidbodyConstraints constraints;
-
         public void AddForce(Vector3 force)
         {
             AddForce(force, ForceMode.Force);
@@ -82,11 +73,6 @@ namespace UnityEngine
             }
         }
 
-        public void MovePosition(Vector3 position)
-        {
-            transform.position = position;
-        }
-
         internal void Step(float dt)
         {
             if (!isKinematic)
@@ -102,11 +88,6 @@ namespace UnityEngine
         public bool isTrigger;
         public Vector3 center;
         public Vector3 size = Vector3.one;
-
-        public Rigidbody attachedRigidbody
-        {
-            get { return GetComponentInParent<Rigidbody>(); }
-        }
 
         /// <summary>A box of the collider's size, scaled by its object and placed around it.</summary>
         public Bounds bounds
@@ -130,10 +111,6 @@ namespace UnityEngine
         public float height = 2f;
     }
 
-    public class MeshCollider : Collider
-    {
-    }
-
     public class Collision
     {
         public Collider collider;
@@ -146,11 +123,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return collider.transform; }
-        }
-
-        public Rigidbody rigidbody
-        {
-            get { return collider.attachedRigidbody; }
         }
     }
 

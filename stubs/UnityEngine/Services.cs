@@ -138,21 +138,6 @@ namespace UnityEngine
             Values[key] = value;
         }
 
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-        }
-
         public static IEnumerable<KeyValuePair<string, string>> All()
         {
             return Values.OrderBy(p => p.Key, StringComparer.Ordinal).ToList();
@@ -189,11 +174,6 @@ namespace UnityEngine
         {
             Host.Print("Open URL: " + url);
         }
-
-        public static void Quit()
-        {
-            Host.Print("Quit");
-        }
     }
 
     public static class SystemInfo
@@ -209,11 +189,6 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Console.Error.WriteLine(message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Console.Error.WriteLine("Warning: " + message);
         }
 
         public static void LogError(object message)
@@ -287,11 +262,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button)
         {
             return downButtons.Contains(button);
-        }
-
-        public static int touchCount
-        {
-            get { return 0; }
         }
     }
 

@@ -181,16 +181,6 @@ namespace UnityEngine
             return new Vector3(Div(local.x, scale.x), Div(local.y, scale.y), Div(local.z, scale.z));
         }
 
-        public void Translate(Vector3 translation)
-        {
-            Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
-        }
-
         public void Rotate(Vector3 eulers)
         {
             Rotate(eulers, Space.Self);
@@ -224,13 +214,6 @@ namespace UnityEngine
             localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
         }
 
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion turn = Quaternion.AngleAxis(angle, axis);
-            position = point + turn * (position - point);
-            rotation = turn * rotation;
-        }
-
         public void LookAt(Transform target)
         {
             LookAt(target.position);
@@ -259,42 +242,6 @@ namespace UnityEngine
             return current;
         }
 
-        public int GetSiblingIndex()
-        {
-            return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (parentTransform != null)
-            {
-                parentTransform.children.Remove(this);
-                parentTransform.children.Insert(Math.Min(index, parentTransform.children.Count), this);
-            }
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform)
-            {
-                if (t == other)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
         public IEnumerator GetEnumerator()
         {
             return children.ToArray().GetEnumerator();
@@ -312,11 +259,6 @@ namespace UnityEngine
         {
             get { return new Vector2(localPosition.x, localPosition.y); }
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        }
-
-        public Rect rect
-        {
-            get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); }
         }
     }
 }

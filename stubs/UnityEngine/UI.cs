@@ -18,16 +18,8 @@ namespace UnityEngine
         LowerRight
     }
 
-    public enum RenderMode
-    {
-        ScreenSpaceOverlay,
-        ScreenSpaceCamera,
-        WorldSpace
-    }
-
     public class Canvas : Behaviour
     {
-        public RenderMode renderMode;
     }
 }
 
@@ -44,11 +36,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
         public Font font;
@@ -56,7 +44,7 @@ namespace UnityEngine.UI
         public TextAnchor alignment;
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public enum FillMethod
         {
@@ -78,10 +66,9 @@ namespace UnityEngine.UI
         public Sprite sprite;
         public float fillAmount = 1f;
         public Type type;
-        public bool preserveAspect;
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
         public Texture texture;
         public Rect uvRect = new Rect(0, 0, 1, 1);
@@ -113,7 +100,6 @@ namespace UnityEngine.UI
         [SerializeField] private float m_Value;
         public float minValue;
         public float maxValue = 1f;
-        public bool wholeNumbers;
         public SliderEvent onValueChanged = new SliderEvent();
 
         public float value
@@ -122,10 +108,6 @@ namespace UnityEngine.UI
             set
             {
                 float clamped = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers)
-                {
-                    clamped = Mathf.Round(clamped);
-                }
                 if (clamped != m_Value)
                 {
                     m_Value = clamped;
@@ -139,25 +121,17 @@ namespace UnityEngine.UI
     {
         public RectTransform content;
         public float verticalNormalizedPosition = 1f;
-        public float horizontalNormalizedPosition;
     }
 
     public class InputField : Selectable
     {
-        [Serializable]
-        public class SubmitEvent : UnityEvent<string>
-        {
-        }
-
         [Serializable]
         public class OnChangeEvent : UnityEvent<string>
         {
         }
 
         [SerializeField] private string m_Text = "";
-        public int characterLimit;
         public Text textComponent;
-        public SubmitEvent onEndEdit = new SubmitEvent();
         public OnChangeEvent onValueChanged = new OnChangeEvent();
 
         public string text
@@ -165,15 +139,14 @@ namespace UnityEngine.UI
             get { return m_Text; }
             set
             {
-                string limited = characterLimit > 0 && value.Length > characterLimit ? value.Substring(0, characterLimit) : value;
-                if (limited != m_Text)
+                if (value != m_Text)
                 {
-                    m_Text = limited;
-                    onValueChanged.Invoke(limited);
+                    m_Text = value;
+                    onValueChanged.Invoke(value);
                 }
                 if (textComponent != null)
                 {
-                    textComponent.text = limited;
+                    textComponent.text = value;
                 }
             }
         }
