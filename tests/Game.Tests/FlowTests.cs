@@ -11,11 +11,6 @@ namespace Game.Tests
         private const string Settings = "Canvas(Clone)/Settings(Clone)";
         private const string Pause = "Canvas(Clone)/Pause(Clone)";
 
-        private static bool Exists(string path)
-        {
-            return Host.SceneObjects().Any(o => Host.PathOf(o) == path);
-        }
-
         private void Remote(string settings, bool offline)
         {
             string path = Path.Combine(Path.GetTempPath(), "flowtests-remote-settings.txt");

@@ -2,6 +2,7 @@
 // example's scenes, and plays it through the example's commands.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Example;
 using UnityEngine;
@@ -65,6 +66,16 @@ namespace Game.Tests
         protected static T Get<T>(string path)
         {
             return Find(path).GetComponent<T>();
+        }
+
+        protected static PlayerScript Player
+        {
+            get { return ReferenceManager.instance.playerScript; }
+        }
+
+        protected static bool Exists(string path)
+        {
+            return Host.SceneObjects().Any(o => Host.PathOf(o) == path);
         }
 
         protected static UIManager UI

@@ -9,16 +9,6 @@ namespace Game.Tests
     {
         private const string Loose = "Canvas(Clone)/LooseScreen(Clone)";
 
-        private static PlayerScript Player
-        {
-            get { return ReferenceManager.instance.playerScript; }
-        }
-
-        private static bool Exists(string path)
-        {
-            return Host.SceneObjects().Any(o => Host.PathOf(o) == path);
-        }
-
         /// <summary>The signed turn in degrees from angle a to angle b.</summary>
         private static float Turn(float a, float b)
         {

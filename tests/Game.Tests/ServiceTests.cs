@@ -8,11 +8,6 @@ namespace Game.Tests
 {
     public class ServiceTests : GameTest
     {
-        private static PlayerScript Player
-        {
-            get { return ReferenceManager.instance.playerScript; }
-        }
-
         /// <summary>Boots, picks the perk (a GameManager call) and starts a run.</summary>
         private static void RunWith(string perkCall)
         {
