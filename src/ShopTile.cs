@@ -43,6 +43,17 @@ public class ShopTile : MonoBehaviour
     }
 
     /// <summary>
+    /// The tile's button: the panel's direct buy takes this tile from now on, and the shop's
+    /// direct-buy button shows only while the tile is locked.
+    /// </summary>
+    public void OnTileButton()
+    {
+        ShopScrollPanel panel = GetComponentInParent<ShopScrollPanel>();
+        panel.currentIndex = panel.Tiles.IndexOf(this);
+        GetComponentInParent<Shop>().BuyCoinsButton.SetActive(isUnlocked != Constants.Unlocked);
+    }
+
+    /// <summary>
     /// Makes this item the player's current head or body.
     /// </summary>
     public void SetThisAsCurrent()

@@ -43,22 +43,35 @@ namespace Game.Tests
             Assert.False(shop.ItemTweener.gameObject.activeSelf);
         }
 
-        [Fact]
-        public void PagesTurnAndDirectBuyUnlocksTheBodyInViewOrRefusesWithoutCoins()
+        private static void TapTile(int index)
         {
-            Shop shop = OpenShop(1000);
+            Do("click " + ShopPath + "/Scroller/Bodies/Tile" + index + " ShopTile.OnTileButton");
+        }
+
+        [Fact]
+        public void PagesTurnAndDirectBuyUnlocksTheTappedBodyOrRefusesWithoutCoins()
+        {
+            Shop shop = OpenShop(1500);
             Do("click " + ShopPath + "/Scroller ScrollSnap.GoToScreen 2");
             Assert.True(shop.bodiesTitle.activeSelf);
             Assert.False(shop.headsTitle.activeSelf);
             Assert.Equal("0/9", shop.totalUnlockedItemsText.text);
+            Assert.False(shop.BuyCoinsButton.activeSelf);
+            TapTile(3);
+            Assert.True(shop.BuyCoinsButton.activeSelf);
             Buy("OnDirectBuy");
-            Assert.Equal(0, PreferenceManager.GetCurrency);
-            Assert.Equal(1, shop.PanelInList[2].Tiles[0].isUnlocked);
+            Assert.Equal(500, PreferenceManager.GetCurrency);
+            Assert.Equal(new[] { 3 }, shop.PanelInList[2].Tiles.Where(t => t.isUnlocked == 1).Select(t => t.myIndex));
+            Assert.Equal(3, PreferenceManager.GetCurrentBodyMesh);
             Assert.Equal("1/9", shop.totalUnlockedItemsText.text);
-            Assert.Equal("Body0", shop.ItemTweener.BaseItemImage.sprite.name);
+            Assert.Equal("Body3", shop.ItemTweener.BaseItemImage.sprite.name);
+            TapTile(5);
+            TapTile(3);
+            Assert.False(shop.BuyCoinsButton.activeSelf);
+            TapTile(5);
             Buy("OnDirectBuy");
             Assert.True(Find(ShopPath + "/NotEnoughCoins").activeSelf);
-            Assert.Equal(0, PreferenceManager.GetCurrency);
+            Assert.Equal(500, PreferenceManager.GetCurrency);
             Assert.Single(shop.PanelInList[2].Tiles, t => t.isUnlocked == 1);
             Do("click " + ShopPath + "/Scroller ScrollSnap.GoToScreen 3");
             Assert.True(shop.PerksTitle.activeSelf);
