@@ -43,6 +43,9 @@ public class InputController : MonoBehaviour {
                         if (obstacle.isInTarget)
                             obstacle.MoveObstacle();
                     }
+                    // During an invincible hit's countdown the tap also resumes the run.
+                    if (ReferenceManager.instance.playerScript.invincibilityTimer.isTimerRunning && !ReferenceManager.instance.playerScript.canRun)
+                        ReferenceManager.instance.playerScript.ResetPlayerProperties();
                 }
             }
         }

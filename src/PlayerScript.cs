@@ -384,6 +384,7 @@ public class PlayerScript : MonoBehaviour
         PreferenceManager.GetTotalTimeSpend += TimePlayed;
         TimePlayed = 0;
         GameManager.instance.isGameRunning = false;
+        ReferenceManager.instance.uiManager.ShowEndScore();
         ReferenceManager.instance.uiManager.OnScore(false);
         currentHead.transform.parent = null;
         currentHead.GetComponent<Rigidbody>().isKinematic = false;

@@ -269,9 +269,10 @@ public class UIManager : MonoBehaviour
         else
         {
             DeactivatePanel("HUD");
+            GameManager.instance.MoreFireballs(Constants.FireBallsPerGame);
             
-            // A negative score ends the run: the HUD is hidden at once and the loss screen follows
-            // after LooseScreenDelayTime.
+            // A negative score ends the run: the HUD is hidden at once, the run's fire rubies are
+            // earned, and the loss screen follows after LooseScreenDelayTime.
             Invoke("ShowLooseScreen", LooseScreenDelayTime);
         }
     }
@@ -620,6 +621,8 @@ public class UIManager : MonoBehaviour
     public void OnReset()
     {
         scoreCount = 0;
+        ReferenceManager.instance.currencyManager.currencyInOneSession = 0;
+        GameManager.instance.ResetPerks();
         GameManager.instance.CurrentSheepsCount = 0;
         GameManager.instance.bbsScore = 0;
         LevelManager.instance.level = 1;

@@ -88,6 +88,15 @@ namespace Game.Tests
             return UI.PanelsRerefences[tag];
         }
 
+        /// <summary>The runner touches a coin of the track.</summary>
+        protected static GemController TouchACoin()
+        {
+            GemController coin = UnityEngine.Object.FindObjectsOfType<GemController>().First();
+            Host.Touch(Player.gameObject, coin.gameObject);
+            Host.Frame();
+            return coin;
+        }
+
         /// <summary>Play, then the intro camera's hand-over and the player camera's end of intro, as their animations call them.</summary>
         protected static void StartRun()
         {

@@ -167,6 +167,7 @@ namespace Game.Tests
             Host.Run(0.2f);
             Assert.True(Panel("LooseScreen").activeSelf);
             Assert.True(Get<LooseScreen>(Loose).ReplayButtons.activeSelf);
+            Assert.Equal("00:01", Get<LooseScreen>(Loose).TimeText.text);
             Assert.False(Get<LooseScreen>(Loose).RemoveAdsPopup.activeSelf);
             Assert.DoesNotContain(Printed, line => line.StartsWith("Ad: "));
         }

@@ -19,14 +19,6 @@ namespace Game.Tests
             StartRun();
         }
 
-        private static GemController TouchACoin()
-        {
-            GemController coin = Object.FindObjectsOfType<GemController>().First();
-            Host.Touch(Player.gameObject, coin.gameObject);
-            Host.Frame();
-            return coin;
-        }
-
         private static void Die()
         {
             Player.OnObstacleHit();
@@ -85,7 +77,7 @@ namespace Game.Tests
         public void FiftyFireballsTurnIntoAHeartOnTheLossScreen()
         {
             RunWith(null);
-            Do("click Managers GameManager.MoreFireballs 50");
+            Do("click Managers GameManager.MoreFireballs 49");
             Die();
             Assert.True(Panel("LooseScreen").activeSelf);
             FireRubyBarHandler bar = Get<FireRubyBarHandler>("Canvas(Clone)/LooseScreen(Clone)/FireRubyBar");
@@ -100,7 +92,7 @@ namespace Game.Tests
         public void FewerThanFiftyFireballsGiveNoHeart()
         {
             RunWith(null);
-            Do("click Managers GameManager.MoreFireballs 49");
+            Do("click Managers GameManager.MoreFireballs 48");
             Die();
             FireRubyBarHandler bar = Get<FireRubyBarHandler>("Canvas(Clone)/LooseScreen(Clone)/FireRubyBar");
             Assert.Equal(0, PreferenceManager.GetTotalLifes);
@@ -170,6 +162,15 @@ namespace Game.Tests
             Host.Run(2f);
             Assert.Equal(score.ToString(), Get<HUD>("Canvas(Clone)/HUD(Clone)").ScoreText.text);
             Assert.Equal(maxSpeed, Player.currentSpeed, 2);
+            Die();
+            Do("click Canvas(Clone) UIManager.ContinueGame");
+            Host.Run(0.5f);
+            Assert.Equal(maxSpeed, Player.maxSpeed);
+            Die();
+            Do("click Canvas(Clone)/LooseScreen(Clone) LooseScreen.OnPlayAgainButton");
+            Host.Run(0.5f);
+            Assert.Equal(8f, Player.maxSpeed);
+            Assert.False(Player.isUsingSpeedPerk);
         }
 
         [Fact]
@@ -189,6 +190,21 @@ namespace Game.Tests
             Assert.False(GameManager.instance.isGameRunning);
             Assert.Null(Player.currentHead.transform.parent);
             Assert.Equal(-1, PreferenceManager.GetPerksState);
+        }
+
+        [Fact]
+        public void ATapDuringAnInvincibleHitsCountdownResumesTheRun()
+        {
+            RunWith("ChangeInvisibilityAndSpeed");
+            Host.Touch(Player.gameObject, Object.FindObjectsOfType<ObstacleHit>()[0].gameObject);
+            Host.Run(1f);
+            Assert.False(Player.canRun);
+            Do("tap");
+            Assert.True(Player.canRun);
+            Assert.False(Player.invincibilityTimer.gameObject.activeSelf);
+            Assert.Equal("Body", Player.playerBody.material.name);
+            Host.Run(5f);
+            Assert.True(GameManager.instance.isGameRunning);
         }
 
         [Fact]

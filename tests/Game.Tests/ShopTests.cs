@@ -107,16 +107,35 @@ namespace Game.Tests
             Assert.Equal("2M", coins.text);
         }
 
+        /// <summary>The runner takes a coin, then runs into an obstacle: the loss screen shows the run's coins.</summary>
+        private static string CoinAndLose()
+        {
+            TouchACoin();
+            Host.Run(0.5f);
+            ReferenceManager.instance.playerScript.OnObstacleHit();
+            Host.Run(1f);
+            return Get<LooseScreen>("Canvas(Clone)/LooseScreen(Clone)").CoinsText.text;
+        }
+
         [Fact]
-        public void DoubleYourCoinsPaysTwiceTheRunsCoins()
+        public void TheRunsCoinsGoOnThroughAContinueAndDoubleYourCoinsPaysTwiceThoseOfTheLastRun()
         {
             PreferenceManager.GetCurrency = 10;
             Boot();
-            ReferenceManager.instance.currencyManager.currencyInOneSession = 30;
+            StartRun();
+            Assert.Equal("1", CoinAndLose());
+            Do("click Canvas(Clone) UIManager.ContinueGame");
+            Host.Run(0.5f);
+            Do("click Enviroment/Player(Clone)/StartCamera StartCameraScript.ActivatePlayerCamera");
+            Assert.Equal("2", CoinAndLose());
+            Do("click Canvas(Clone)/LooseScreen(Clone) LooseScreen.OnPlayAgainButton");
+            Host.Run(0.5f);
+            Do("click Enviroment/Player(Clone)/StartCamera StartCameraScript.ActivatePlayerCamera");
+            Assert.Equal("1", CoinAndLose());
             Do("click Managers GameManager.DoubleYourCoins");
-            Assert.Equal(70, PreferenceManager.GetCurrency);
+            Assert.Equal(15, PreferenceManager.GetCurrency);
             Assert.True(Panel("Reward").activeSelf);
-            Assert.Equal("+60", Get<RewardScreen>("Canvas(Clone)/Reward(Clone)").CoinsPlaceHolder.text);
+            Assert.Equal("+2", Get<RewardScreen>("Canvas(Clone)/Reward(Clone)").CoinsPlaceHolder.text);
         }
 
         [Fact]
