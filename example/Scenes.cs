@@ -116,6 +116,7 @@ namespace Example
             GameObject playerCamera = Build.Obj("PlayerCamera", null, null, false);
             playerCamera.transform.position = new Vector3(6, 5, -8);
             PlayerCameraFollow follow = Build.Add<PlayerCameraFollow>(playerCamera);
+            follow.cameraDeafualtPosition = playerCamera.transform.position;
             Build.Add<Animator>(playerCamera);
             follow.Smoothness = 5;
             follow.PlayerDeathCameraSpeed = 1;

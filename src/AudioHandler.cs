@@ -18,6 +18,34 @@ public class AudioHandler : MonoBehaviour
 
     private float pitchOffset;
 
+    private void OnEnable()
+    {
+        SettingsScript.OnSoundSettingsChanged += OnSoundSettingsChanged;
+        PauseScreen.OnSoundSettingsChanged += OnSoundSettingsChanged;
+    }
+
+    private void OnDisable()
+    {
+        SettingsScript.OnSoundSettingsChanged -= OnSoundSettingsChanged;
+        PauseScreen.OnSoundSettingsChanged -= OnSoundSettingsChanged;
+    }
+
+    /// <summary>
+    /// Sound off stops the music; sound on during a run plays the run's music again, as
+    /// UIManager.StartGame picks it.
+    /// </summary>
+    private void OnSoundSettingsChanged()
+    {
+        if (PreferenceManager.GetSoundState != 1)
+        {
+            StopSound();
+        }
+        else if (GameManager.instance.isGameRunning && GameManager.instance.ShouldPlayGamePlayMusic)
+        {
+            PlayMusic(GameManager.instance.isHalloween ? BgGamePlayMusicHalloween : BgGamePlayMusic);
+        }
+    }
+
     public void PlayMusic(AudioClip clip)
     {
         if (PreferenceManager.GetSoundState == 1)

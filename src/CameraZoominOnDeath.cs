@@ -22,11 +22,14 @@ public class CameraZoominOnDeath : MonoBehaviour {
     void Start()
     {
         thisCamera = (Camera)gameObject.GetComponent(typeof(Camera));
-        playerBodyMesh = ReferenceManager.instance.playerScript.playeBodyMesh;
     }
 
+    /// <summary>
+    /// The player camera is switched on for each run's runner, so the zoom takes that runner's body.
+    /// </summary>
     private void OnEnable()
     {
+        playerBodyMesh = ReferenceManager.instance.playerScript.playeBodyMesh;
         canMove = true;
     }
 

@@ -24,6 +24,7 @@ public class StartCameraScript : MonoBehaviour
     }
     public void ActivatePlayerCamera()
     {
+        ReferenceManager.instance.playerCameraFolllow.ResetCamera();
         ReferenceManager.instance.playerCameraFolllow.SetCameraRotation();
         ReferenceManager.instance.playerCameraFolllow.gameObject.SetActive(true);
         if (PreferenceManager.GetPerksState == Constants.HeadStart)

@@ -72,10 +72,12 @@ namespace Game.Tests
         {
             Boot();
             StartRun();
+            AudioSource music = ReferenceManager.instance.audioHandler.MusicSource;
             Do("click Canvas(Clone) UIManager.ActivatePanel Pause");
             Host.Run(1f);
             Assert.Equal(0f, Time.timeScale);
             Do("click " + Pause + " PauseScreen.OnSoundButton");
+            Assert.False(music.isPlaying);
             Do("click " + Pause + " PauseScreen.OnVibrateButton");
             Do("click " + Pause + " PauseScreen.OnLanguageButton");
             Assert.Equal(new[] { 0, 0, 0 }, new[] { PreferenceManager.GetSoundState, PreferenceManager.GetVibrationState, PreferenceManager.getIsEnglish });
@@ -87,6 +89,8 @@ namespace Game.Tests
             Assert.True(Panel("HUD").activeSelf);
             Do("click Canvas(Clone) UIManager.ActivatePanel Pause");
             Host.Run(1f);
+            Do("click " + Pause + " PauseScreen.OnSoundButton");
+            Assert.True(music.isPlaying);
             Do("click " + Pause + " PauseScreen.OnHomeButton");
             Assert.Equal(1f, Time.timeScale);
             Assert.Equal(new[] { "MainMenu" }, UI.PanelsRerefences.Where(p => p.Value.activeSelf).Select(p => p.Key));
@@ -97,11 +101,13 @@ namespace Game.Tests
         public void SettingsStoreTheTogglesAndOpenCreditsAndLinks()
         {
             Boot();
+            StartRun();
             Do("click Canvas(Clone) UIManager.ActivatePanel Settings");
             foreach (string button in new[] { "Sound", "Vibrate", "Language", "Tutorial", "Gore" })
             {
                 Do("click " + Settings + " SettingsScript.On" + button + "Button");
             }
+            Assert.False(ReferenceManager.instance.audioHandler.MusicSource.isPlaying);
             Assert.Equal(new[] { 0, 0, 0, 0, 0 }, new[] { PreferenceManager.GetSoundState, PreferenceManager.GetVibrationState, PreferenceManager.getIsEnglish, PreferenceManager.GetTutorialState, PreferenceManager.GetGoreState });
             Assert.Equal("Off", Get<Image>(Settings + "/SettingsPanel/GoreButton").sprite.name);
             Assert.Equal("Arabic", Get<Image>(Settings + "/SettingsPanel/LanguageButton").sprite.name);

@@ -173,6 +173,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EachRunsCameraFollowsFromTheSameDistanceAndTheDeathZoomLooksAtThatRunner()
+        {
+            Boot();
+            StartRun();
+            Transform camera = ReferenceManager.instance.playerCameraFolllow.transform;
+            Transform zoom = ReferenceManager.instance.playerCameraFolllow._ChildCamera.transform;
+            Host.Run(2f);
+            float distance = Player.transform.position.x - camera.position.x;
+            Lose();
+            PlayAgain();
+            Do("click PlayerCamera PlayerCameraFollow.EndCameraStartAnimation");
+            Host.Run(2f);
+            Assert.Equal(distance, Player.transform.position.x - camera.position.x, 1);
+            Hit();
+            Host.Run(1f);
+            Assert.Equal(1f, Vector3.Dot(zoom.forward, (Player.playeBodyMesh.position - zoom.position).normalized), 2);
+        }
+
+        [Fact]
         public void ARunnerStuckInPlaceDies()
         {
             Boot();
