@@ -178,13 +178,36 @@ namespace Example
         static GameObject MissionsPanel()
         {
             GameObject root = Build.Ui("Missions", null, true, "Missions");
-            Build.Add<MissionsScript>(root);
+            MissionsScript missions = Build.Add<MissionsScript>(root);
             GameObject board = Build.Ui("Board", root);
             HeightAnimation grow = Build.Add<HeightAnimation>(board);
             grow.isAttached = true;
             grow.TargetHeight = 600;
             grow.delay = 0.2f;
             Words("Title", board, "MISSIONS", "المهمات");
+            missions.MissionText = Build.Label("MissionText", board);
+            missions.ProgressText = Build.Label("ProgressText", board);
+            // The missions' words by id (Constants' order), then the words for when all are done.
+            missions.EnglishMissions = new[]
+            {
+                "REACH 50 METERS", "PLAY 5 GAMES", "COLLECT 10 COINS", "UNLOCK 3 HEADS", "UNLOCK 3 BODIES",
+                "REACH 100 METERS", "PLAY 15 GAMES", "COLLECT 20 COINS", "UNLOCK 9 HEADS", "UNLOCK 6 BODIES",
+                "REACH 200 METERS", "PLAY 50 GAMES", "COLLECT 40 COINS", "UNLOCK 18 HEADS", "UNLOCK 9 BODIES",
+                "REACH 300 METERS", "PLAY 150 GAMES", "COLLECT 60 COINS",
+                "REACH 600 METERS", "PLAY 250 GAMES", "COLLECT 100 COINS",
+                "REACH 1000 METERS", "PLAY 500 GAMES", "COLLECT 150 COINS",
+                "ALL MISSIONS DONE!",
+            };
+            missions.ArabicMissions = new[]
+            {
+                "اجتز 50 مترا", "العب 5 مرات", "اجمع 10 عملات", "افتح 3 رؤوس", "افتح 3 أجسام",
+                "اجتز 100 متر", "العب 15 مرة", "اجمع 20 عملة", "افتح 9 رؤوس", "افتح 6 أجسام",
+                "اجتز 200 متر", "العب 50 مرة", "اجمع 40 عملة", "افتح 18 رأسا", "افتح 9 أجسام",
+                "اجتز 300 متر", "العب 150 مرة", "اجمع 60 عملة",
+                "اجتز 600 متر", "العب 250 مرة", "اجمع 100 عملة",
+                "اجتز 1000 متر", "العب 500 مرة", "اجمع 150 عملة",
+                "أنجزت كل المهمات!",
+            };
             Build.Press("BackButton", root);
             return Build.Prefab(root);
         }

@@ -58,11 +58,12 @@ public class HUD : MonoBehaviour
     }
 
     /// <summary>
-    /// The slider's own max value bounds the bar.
+    /// The slider's own max value bounds the bar; the count also checks the Reach missions.
     /// </summary>
     public void FillBar(int value)
     {
         MissionBar.value = value;
+        ReferenceManager.instance.uiManager.PanelsRerefences["Missions"].GetComponent<MissionsScript>().CheckReachStatus(value);
     }
 
     public void UpdateGemsText(int gem)

@@ -66,11 +66,13 @@ public class LooseScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// Every Constants.RemoveAdAlertCount losses (the turns GameManager counts on each loss), while
-    /// ads are not removed.
+    /// UIManager calls this once a loss, after counting the game: the Play missions are checked
+    /// against the games played, and the popup shows every Constants.RemoveAdAlertCount losses (the
+    /// turns GameManager counts on each loss), while ads are not removed.
     /// </summary>
     public void CheckConditionsForRemoveAdsPopup()
     {
+        ReferenceManager.instance.uiManager.PanelsRerefences["Missions"].GetComponent<MissionsScript>().CheckPlayStatus();
         if (PreferenceManager.AdsRemoved == 0 && GameManager.currentTurnCount() % Constants.RemoveAdAlertCount == 0)
         {
             RemoveAdsPopup.SetActive(true);

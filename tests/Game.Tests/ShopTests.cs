@@ -208,6 +208,44 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PointsAndGamesPlayedCompleteTheReachAndPlayMissionsAndTheScreenShowsTheCurrentOne()
+        {
+            PreferenceManager.CurrentGameLaunch = 3;
+            Boot();
+            MissionsScript missions = Panel("Missions").GetComponent<MissionsScript>();
+            Do("click Canvas(Clone) UIManager.ActivatePanel Missions");
+            Assert.Equal(("REACH 50 METERS", "0/50"), (missions.MissionText.text, missions.ProgressText.text));
+            Do("click Canvas(Clone) UIManager.DeactivatePanel Missions");
+            StartRun();
+            for (int i = 0; i < 50; i++)
+            {
+                Do("click Enviroment/Player(Clone) PlayerScript.OnScore");
+            }
+            Assert.Equal(Constants.PlayFiveTimes, PreferenceManager.GetCurrentMission);
+            Assert.Equal(Constants.GemsAmountPerMission, PreferenceManager.GetCurrency);
+            for (int loss = 4; loss <= 5; loss++)
+            {
+                Assert.Equal(Constants.PlayFiveTimes, PreferenceManager.GetCurrentMission);
+                Player.OnObstacleHit();
+                Host.Run(1f);
+                Do("click Canvas(Clone)/LooseScreen(Clone) LooseScreen.OnHomeButton");
+                StartRun();
+            }
+            Assert.Equal(Constants.CollectTenCoins, PreferenceManager.GetCurrentMission);
+            Assert.Equal(2 * Constants.GemsAmountPerMission, PreferenceManager.GetCurrency);
+            Do("click Canvas(Clone) UIManager.ActivatePanel Missions");
+            Assert.Equal(("COLLECT 10 COINS", "0/10"), (missions.MissionText.text, missions.ProgressText.text));
+            Do("click Managers GameManager.setArabicLanguage");
+            Assert.Equal(ArabicSupport.ArabicFixer.Fix("اجمع 10 عملات", true, true), missions.MissionText.text);
+            Do("click Canvas(Clone) UIManager.DeactivatePanel Missions");
+            PreferenceManager.GetCurrentMission = missions.EnglishMissions.Length - 1;
+            Do("click Enviroment/Player(Clone) PlayerScript.OnScore");
+            Do("click Managers GameManager.setEnglishLanguage");
+            Do("click Canvas(Clone) UIManager.ActivatePanel Missions");
+            Assert.Equal(("ALL MISSIONS DONE!", ""), (missions.MissionText.text, missions.ProgressText.text));
+        }
+
+        [Fact]
         public void SettingsLanguageButtonSwitchesTheScreensAndHudToArabicAndBack()
         {
             Boot();
