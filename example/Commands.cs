@@ -132,11 +132,12 @@ namespace Example
             return text.ToString();
         }
 
-        /// <summary>An object's state: active, position, and each component's public fields.</summary>
+        /// <summary>An object's state: active, position, scale (and a UI object's size), and each component's public fields.</summary>
         public static string Describe(GameObject go)
         {
             System.Text.StringBuilder text = new System.Text.StringBuilder();
-            text.AppendLine("  " + Host.PathOf(go) + (go.activeInHierarchy ? "" : " (inactive)") + " at " + go.transform.position + " rotation " + go.transform.eulerAngles);
+            text.AppendLine("  " + Host.PathOf(go) + (go.activeInHierarchy ? "" : " (inactive)") + " at " + go.transform.position + " rotation " + go.transform.eulerAngles
+                + " scale " + go.transform.localScale + (go.transform is RectTransform rect ? " size " + rect.sizeDelta : ""));
             foreach (Component c in go.GetComponents<Component>())
             {
                 if (c is Transform)
@@ -170,6 +171,10 @@ namespace Example
                 if (c is Animator a && a.calls.Count > 0)
                 {
                     text.Append(" calls=" + string.Join(",", a.calls));
+                }
+                if (c.GetType().GetMethod("OnGUI", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+                {
+                    text.Append(" drawn=" + GUI.lastLabel);
                 }
                 text.AppendLine();
             }

@@ -381,6 +381,8 @@ namespace Example
             GameObject root = Build.Ui("Pause", null, false, "Pause");
             PauseScreen pause = Build.Add<PauseScreen>(root);
             GameObject window = Build.Ui("Window", root);
+            // Saved at its scaled-down size: the scale animation grows it when the pause opens.
+            window.transform.localScale = Vector3.zero;
             ScaleSizeAlpha grow = Build.Add<ScaleSizeAlpha>(window);
             grow.isAttachedWithTarget = true;
             grow.isPausePanel = true;

@@ -4,6 +4,7 @@
 //   click <object path> <Component>.<Method> [argument]   a button's wired call, or an animation event
 //   tap | key <KeyCode> | wait <seconds> | touch <path> <path> | type <path> <text>
 //   show [object path] | prefs
+// With the setting GAME_AR_MODE=1 it plays the AR build: Constants.IsArMode is on before the scenes load.
 using System;
 using UnityEngine;
 
@@ -14,6 +15,7 @@ namespace Example
         public static void Main(string[] args)
         {
             Host.Output += Console.WriteLine;
+            Constants.IsArMode = Environment.GetEnvironmentVariable("GAME_AR_MODE") == "1";
             Scenes.Register();
             Scenes.Boot();
             Console.WriteLine("Scene: " + Host.ActiveScene);

@@ -90,7 +90,8 @@ namespace Example
             ads.AdPlacements[2].CallbackEvent = new UnityEngine.Events.UnityEvent();
 
             // The track: the environment holds the spawner, its patches and the player.
-            GameObject environment = Build.Obj("Enviroment", null, "Enviroment");
+            // An AR build's environment carries the tag that GameManager and LevelManager look for.
+            GameObject environment = Build.Obj("Enviroment", null, Constants.IsArMode ? "AR_Environment" : "Enviroment");
             EnvironmentSpawnManager spawner = Build.Add<EnvironmentSpawnManager>(environment);
             spawner.enviroment = environment.transform;
             spawner.sheep = Player().transform;
@@ -229,8 +230,9 @@ namespace Example
         }
 
         /// <summary>
-        /// A track patch prefab of one difficulty bracket: ground, its proximity trigger near the far end
-        /// (wired to ProxyTrigger), obstacles with their activators, coins, and head-start points.
+        /// A track patch prefab of one difficulty bracket: ground, its proximity trigger just past the far
+        /// end (wired to ProxyTrigger, which clears the patch once the runner has left it), obstacles with
+        /// their activators, coins, and head-start points.
         /// </summary>
         static EnvironmentPatch Patch(string name, int difficulty, int variant)
         {
@@ -242,7 +244,7 @@ namespace Example
             Build.Add<BoxCollider>(ground).size = new Vector3(48, 1, 6);
 
             GameObject trigger = Build.Obj("ProximityTrigger", root);
-            trigger.transform.localPosition = new Vector3(-40, 0.5f, 0);
+            trigger.transform.localPosition = new Vector3(-55, 0.5f, 0);
             patch.myProxyTrigger = Build.Add<ProximityTrigger>(trigger);
             patch.myProxyTrigger.detectionDistance = 6;
             patch.myProxyTrigger.checkFreqency = 0.1f;

@@ -357,6 +357,8 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
+
+        public override string ToString() { return "(x:" + x.ToString("F2") + ", y:" + y.ToString("F2") + ", width:" + width.ToString("F2") + ", height:" + height.ToString("F2") + ")"; }
     }
 
     public static class Random

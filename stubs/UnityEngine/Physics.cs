@@ -187,7 +187,10 @@ namespace UnityEngine
             return Raycast(origin, direction, out hitInfo, float.PositiveInfinity);
         }
 
-        /// <summary>The nearest enabled collider whose box the ray enters within maxDistance (slab test).</summary>
+        /// <summary>
+        /// The nearest enabled collider whose box the ray enters within maxDistance (slab test). As in
+        /// Unity, a collider that the ray starts inside is not hit.
+        /// </summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = new RaycastHit();
@@ -195,11 +198,11 @@ namespace UnityEngine
             float best = float.PositiveInfinity;
             foreach (Collider c in Engine.FindAll(typeof(Collider)).Cast<Collider>())
             {
-                if (!c.enabled)
+                Bounds box = c.bounds;
+                if (!c.enabled || Enumerable.Range(0, 3).All(axis => box.min[axis] < origin[axis] && origin[axis] < box.max[axis]))
                 {
                     continue;
                 }
-                Bounds box = c.bounds;
                 float near = 0f, far = maxDistance;
                 bool miss = false;
                 for (int axis = 0; axis < 3 && !miss; axis++)

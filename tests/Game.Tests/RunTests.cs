@@ -69,7 +69,7 @@ namespace Game.Tests
             Assert.InRange(Player.currentSpeed, 4.5f, 7.5f);
             EnvironmentSpawnManager spawner = ReferenceManager.instance.environmentSpawnManager;
             Assert.Equal(0, spawner.enviromentsCompleted);
-            Host.Run(5f);
+            Host.Run(6f);
             Assert.Equal(8f, Player.currentSpeed);
             Assert.Equal(1, spawner.enviromentsCompleted);
             Assert.Equal(4, spawner.currentPatchCount);
