@@ -212,7 +212,7 @@ namespace Example
             script.HeadStartParticles = headStart;
             GameObject timer = Build.Obj("InvincibilityTimer", player, null, false);
             InvincibilityTimer invincibility = Build.Add<InvincibilityTimer>(timer);
-            invincibility.mySource = Build.Source(timer);
+            Build.Source(timer);
             invincibility.myText = Build.Add<TextMesh>(timer);
             script.invincibilityTimer = invincibility;
             PlayerInvincibilityGlowHandler glow = Build.Add<PlayerInvincibilityGlowHandler>(player);

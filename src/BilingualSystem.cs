@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Shows either an Image sprite or a Text string for the language in
 /// GameManager.instance.isEnglish. In Arabic, a Text can also get its own size, the built-in Arial
-/// font and right alignment.
+/// font and right alignment; English brings back the Text's own.
 /// </summary>
 public class BilingualSystem : MonoBehaviour
 {
@@ -20,6 +20,10 @@ public class BilingualSystem : MonoBehaviour
     private bool isImage;
     private Image imgComponent;
     private Text txtComponent;
+    private bool hasEnglishStyle;
+    private Font englishFont;
+    private int englishFontSize;
+    private TextAnchor englishAlignment;
 
     public bool shouldChangeToAerial = false;
     public bool shouldChangeAlignment = false;
@@ -36,6 +40,14 @@ public class BilingualSystem : MonoBehaviour
         {
             isImage = false;
             txtComponent = gameObject.GetComponent<Text>();
+            // The English look is kept once, before any swap to Arabic changes it.
+            if (!hasEnglishStyle)
+            {
+                hasEnglishStyle = true;
+                englishFont = txtComponent.font;
+                englishFontSize = txtComponent.fontSize;
+                englishAlignment = txtComponent.alignment;
+            }
             // Zero keeps the English size. The Text's current fontSize is captured here and reused
             // for Arabic.
             if (arabicFontSize == 0)
@@ -75,6 +87,9 @@ public class BilingualSystem : MonoBehaviour
             else
             {
                 txtComponent.text = englishText;
+                txtComponent.font = englishFont;
+                txtComponent.fontSize = englishFontSize;
+                txtComponent.alignment = englishAlignment;
             }
         }
         else

@@ -15,7 +15,7 @@ public class ContinuePanel : MonoBehaviour {
 	}
 	public void PauseContinueMusic()
 	{	
-		mySource.Stop();
+		mySource.Pause();
 	}
 	/// <summary>
 	/// Resumes only with sound on and only when not already playing.

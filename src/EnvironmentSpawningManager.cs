@@ -111,10 +111,9 @@ public class EnvironmentSpawnManager : MonoBehaviour
             // difficulty is 1-based, so bracket n picks from list n-1. EnvironmnetPatchPrefabs
             // needs at least as many entries as DifficultyChance.
             int spawnerIndex=  Random.Range(0, EnvironmnetPatchPrefabs[difficulty - 1].environList.Count);
-            // Rerolls so the same prefab is not spawned twice in a row. The loop never ends if the
-            // bracket holds a single prefab, and it dereferences lastSpawnedPatch, which is null
-            // on the very first spawn.
-            while (spawnerIndex == index && difficulty == (int)lastSpawnedPatch.myDiffRating)
+            // Rerolls so the same prefab is not spawned twice in a row, unless the bracket holds a
+            // single prefab. On the very first spawn index is -1, so lastSpawnedPatch is not read.
+            while (spawnerIndex == index && difficulty == (int)lastSpawnedPatch.myDiffRating && EnvironmnetPatchPrefabs[difficulty - 1].environList.Count > 1)
             {
                 spawnerIndex = Random.Range(0, EnvironmnetPatchPrefabs[difficulty - 1].environList.Count);
             }

@@ -24,7 +24,7 @@ public class FireRubyBarHandler : MonoBehaviour {
 		{
 			PreferenceManager.GetTotalFireballs -= Constants.MaximumFireballsPerLife;
 			HeartAnimation.HeartCount.text = "+1";
-			HeartAnimation.gameObject.SetActive(false);
+			HeartAnimation.gameObject.SetActive(true);
 			ReferenceManager.instance.heartsManager.AddToHearts(1);
 		}else
 		{

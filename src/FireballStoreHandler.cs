@@ -29,11 +29,11 @@ public class FireballStoreHandler : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The heart shows only when the count exactly equals the maximum, not when it is above it.
+	/// The heart shows when the count reaches the maximum or goes above it.
 	/// </summary>
 	void CheckFireballsState()
 	{
-		if(PreferenceManager.GetTotalFireballs == Constants.MaximumFireballsPerLife)
+		if(PreferenceManager.GetTotalFireballs >= Constants.MaximumFireballsPerLife)
 		{
 			HeartImage.SetActive(true);
 		}else	
@@ -43,12 +43,12 @@ public class FireballStoreHandler : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Trades a full set of fireballs for one life and zeroes the count, including any surplus.
+	/// Trades a full set of fireballs for one life; any surplus above the set is kept.
 	/// </summary>
 	public void OnHeartButton()
 	{
 		PreferenceManager.GetTotalLifes++;
-		PreferenceManager.GetTotalFireballs = 0;
+		PreferenceManager.GetTotalFireballs -= Constants.MaximumFireballsPerLife;
 		HeartImage.SetActive(false);
 	}
 }

@@ -204,8 +204,6 @@ public class GemController : MonoBehaviour
     {
         if (col.gameObject.tag == "Player")
         {
-            isCurrencyAdded = false;
-
             if (!moveTowardsPlayer)
             {
                 GetComponent<Animator>().enabled = false;
@@ -228,8 +226,7 @@ public class GemController : MonoBehaviour
                     gemSource.Play();
                 }
                 
-                // isCurrencyAdded was reset to false above, so this guard does not stop a second
-                // trigger before the 0.25 s destroy from crediting again.
+                // A second trigger before the 0.25 s destroy credits nothing more.
                 if (!isCurrencyAdded)
                 {
                     // The magnet path calls OnEarnGem an extra time with gemAmount, on top of the

@@ -7,7 +7,7 @@ public class InvincibilityTimer : MonoBehaviour
     public TextMesh myText;
     private bool StartTimer;
     public AudioSource mySource;
-    void Start()
+    void Awake()
     {
         mySource = GetComponent<AudioSource>();
     }

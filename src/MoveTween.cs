@@ -17,7 +17,7 @@ public class MoveTween : MonoBehaviour {
 	/// </summary>
 	void OnEnable () {
 		if(shouldRestOnDone)
-			startPosition = transform.position;
+			startPosition = target.transform.position;
 		if(shouldPlayOnStart)
 			StartTween();
 	}

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds scene-wide references. Awake always re-reads the utility references through OnReset, so
-/// they follow whichever UtilityRefrences object exists at that moment.
+/// Holds scene-wide references. The first one is kept across scene loads and a later copy destroys
+/// its GameObject. Awake re-reads the utility references through OnReset, so they follow whichever
+/// UtilityRefrences object exists at that moment.
 /// </summary>
 public class ReferenceManager : MonoBehaviour
 {
@@ -56,6 +57,11 @@ public class ReferenceManager : MonoBehaviour
         if (instance == null)
         {
             instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
+            return;
         }
 
         DontDestroyOnLoad(this);

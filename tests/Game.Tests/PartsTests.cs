@@ -74,6 +74,13 @@ namespace Game.Tests
             Host.Run(0.6f);
             Assert.False(banner.activeSelf);
             Assert.Equal(Vector3.zero, banner.transform.localPosition);
+            Transform text = Panel("HUD").GetComponent<HUD>().LevelNumberText.transform;
+            text.localPosition = new Vector3(0, -50, 0);
+            banner.GetComponent<MoveTween>().target = text.gameObject;
+            Do("click Canvas(Clone) UIManager.ShowLevelNumber 3");
+            Host.Run(2.1f);
+            Assert.False(text.gameObject.activeSelf);
+            Assert.Equal(new Vector3(0, -50, 0), text.localPosition);
         }
 
         [Fact]
@@ -108,12 +115,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSceneEventManagerIsTheSingletonAndTheFpsLabelShowsTheFrameTime()
+        public void TheSingletonsStayOneAcrossASceneLoadAndTheFpsLabelShowsTheFrameTime()
         {
             Boot();
             Assert.Same(Get<EventManager>("Managers"), EventManager.Instance);
             Host.Run(3f);
             Assert.Equal("33.3 ms (30 fps)", GUI.lastLabel);
+            Host.LoadScene("Main");
+            Host.Frame();
+            Assert.Single(Object.FindObjectsOfType<ReferenceManager>());
+            Do("click Canvas(Clone)/MainMenu(Clone) MainMenu.OnPlayButton");
+            Host.Run(0.5f);
+            Assert.Single(Host.SceneObjects(), o => o.name == "Platform(Clone)");
         }
 
         [Fact]
@@ -142,6 +155,11 @@ namespace Game.Tests
             Do("click " + Loose + " LooseScreen.ActivateContinueScreen");
             Do("click Enviroment/Player(Clone) PlayerScript.OnObsatcleHitDuringInvincibility");
             Assert.True(headStart.GetComponent<AudioSource>().isPlaying && timer.isPlaying && music.isPlaying);
+            Do("click " + Loose + "/ContinuePanel ContinuePanel.PauseContinueMusic");
+            Do("click Canvas(Clone) UIManager.ActivatePanel Store");
+            Assert.False(music.isPlaying);
+            Do("click Canvas(Clone)/Store(Clone) FireballStoreHandler.OnBackButton");
+            Assert.True(music.isPlaying);
             PreferenceManager.GetSoundState = 0;
             Do("click " + Loose + " LooseScreen.ActivateReplayScreen");
             Do("click Enviroment/Player(Clone) PlayerScript.ResetPlayerProperties");

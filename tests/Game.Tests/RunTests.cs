@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -104,6 +105,17 @@ namespace Game.Tests
             Assert.True(brackets[1].hasReachedCap && brackets[2].isActive);
             Assert.All(ratings, r => Assert.InRange(r, 1, 2));
             Assert.Contains(2, ratings);
+        }
+
+        [Fact]
+        public void ABracketOfOnePatchSpawnsItAgainInARow()
+        {
+            Boot();
+            EnvironmentSpawnManager spawner = ReferenceManager.instance.environmentSpawnManager;
+            spawner.difficultyShiftChance = 0;
+            spawner.EnvironmnetPatchPrefabs[0].environList.RemoveAt(1);
+            Assert.True(Task.Run(() => { Do("click Canvas(Clone)/MainMenu(Clone) MainMenu.OnPlayButton"); Host.Run(0.5f); }).Wait(5000));
+            Assert.Equal(3, spawner.GetComponentsInChildren<EnvironmentPatch>().Count(p => p.name == "EasyPatch1(Clone)"));
         }
 
         [Fact]

@@ -67,6 +67,9 @@ namespace Game.Tests
             GemController coin = TouchACoin();
             Assert.True(coin.moveTowardsPlayer);
             Assert.Equal(1, PreferenceManager.GetCurrency);
+            Host.Touch(Player.gameObject, coin.gameObject);
+            Assert.Equal(1, PreferenceManager.GetCurrency);
+            Assert.Equal(1, ReferenceManager.instance.currencyManager.currencyInOneSession);
             Assert.True(coin != null);
             Host.Run(0.3f);
             Assert.True(coin == null);
@@ -119,7 +122,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FireballItemsLightUpToTheCountAndTheHeartNeedsExactlyFifty()
+        public void FireballItemsLightUpToTheCountAndTheHeartShowsFromFifty()
         {
             Boot();
             Do("click Managers GameManager.MoreFireballs 20");
@@ -130,8 +133,10 @@ namespace Game.Tests
             Do("click Canvas(Clone)/Store(Clone) FireballStoreHandler.OnBackButton");
             Do("click Managers GameManager.MoreFireballs 40");
             Do("click Canvas(Clone) UIManager.ActivatePanel Store");
-            Assert.False(Find("Canvas(Clone)/Store(Clone)/HeartButton").activeSelf);
+            Assert.True(Find("Canvas(Clone)/Store(Clone)/HeartButton").activeSelf);
             Assert.True(items.All(i => i.FireGem.gameObject.activeSelf));
+            Do("click Canvas(Clone)/Store(Clone) FireballStoreHandler.OnHeartButton");
+            Assert.Equal((1, 10), (PreferenceManager.GetTotalLifes, PreferenceManager.GetTotalFireballs));
         }
 
         [Fact]

@@ -249,6 +249,14 @@ namespace Game.Tests
         public void SettingsLanguageButtonSwitchesTheScreensAndHudToArabicAndBack()
         {
             Boot();
+            BilingualSystem play = Get<BilingualSystem>("Canvas(Clone)/MainMenu(Clone)/PlayButton/PlayButtonText");
+            Text playText = play.GetComponent<Text>();
+            play.arabicFontSize = 30;
+            play.shouldChangeToAerial = play.shouldChangeAlignment = true;
+            Do("click Managers GameManager.setArabicLanguage");
+            Assert.Equal((30, "Arial.ttf", TextAnchor.MiddleRight), (playText.fontSize, playText.font.name, playText.alignment));
+            Do("click Managers GameManager.setEnglishLanguage");
+            Assert.Equal(("PLAY", 14, null, TextAnchor.UpperLeft), (playText.text, playText.fontSize, playText.font, playText.alignment));
             StartRun();
             Host.Run(2f);
             HUD hud = Get<HUD>("Canvas(Clone)/HUD(Clone)");
