@@ -16,6 +16,7 @@ public class CameraZoominOnDeath : MonoBehaviour {
     public Transform playerBodyMesh;
     public bool isCameraShaking;
     Vector3 newPos;
+    bool isShakeRunning;
     Camera thisCamera;
     public bool canMove;
 
@@ -83,7 +84,14 @@ public class CameraZoominOnDeath : MonoBehaviour {
 
         float elapsedTime = default;
         float damp = 1;
-        Vector3 cameraOrigin = thisCamera.transform.localPosition;
+        // A shake that replaces a running one keeps that shake's origin in newPos, so the camera
+        // goes back to where it stood before the first.
+        if (!isShakeRunning)
+        {
+            newPos = thisCamera.transform.localPosition;
+        }
+        isShakeRunning = true;
+        Vector3 cameraOrigin = newPos;
 
         while (elapsedTime < duration)
         {
@@ -109,5 +117,6 @@ public class CameraZoominOnDeath : MonoBehaviour {
         }
 
         thisCamera.transform.localPosition = cameraOrigin;
+        isShakeRunning = false;
     }
 }

@@ -51,6 +51,8 @@ public class GemController : MonoBehaviour
     }
     private void OnBecameInvisible()
     {
+        // A coin that leaves the view before its 0.75 s does not start homing.
+        CancelInvoke("SetGemVisible");
         isVisible = false;
     }
 

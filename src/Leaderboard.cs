@@ -43,9 +43,11 @@ public class Leaderboard : MonoBehaviour
         else if(!isFirstTime && !isDone)
         {
             // A load cut short by disabling was cleared in OnDisable, so it is requested again.
+            // As on the first enable, the other-leaderboard button stays locked and the loading UI
+            // shows until the list finishes.
+            otherLeaderboardButton.interactable = false;
+            loadingUi.SetActive(true);
             RequestLeaderboard(leaderboardName);
-            otherLeaderboardButton.interactable = true;
-            loadingUi.SetActive(false);
         }
     }
 

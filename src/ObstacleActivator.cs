@@ -13,9 +13,8 @@ public class ObstacleActivator : MonoBehaviour
     {
         if (collision.gameObject.tag.Equals(Constants.Player_Tag))
         {
-            // The activation sound plays before the null check on myObstacle, so an empty
-            // myObstacle with sound on throws here.
-            if(PreferenceManager.GetSoundState == 1)
+            // The activation sound plays on myObstacle, so an empty myObstacle plays none.
+            if(PreferenceManager.GetSoundState == 1 && myObstacle != null)
             {
                 PlaySoundEffectOnActivation(myObstacle);    
             }

@@ -27,9 +27,9 @@ public class PlayerInvincibilityGlowHandler : MonoBehaviour
     {
         if (canGlow)
         {
-            // PingPong sweeps between minVal... no, between 0 and maxVal; with Delay 1 and maxVal
-            // 1.5 one full rise and fall takes 3 seconds.
-            currentVal = Mathf.PingPong(Time.time * Delay, maxVal);
+            // The glow sweeps between minVal and maxVal; with Delay 1, minVal 0 and maxVal 1.5 one
+            // full rise and fall takes 3 seconds.
+            currentVal = minVal + Mathf.PingPong(Time.time * Delay, maxVal - minVal);
 
             ReferenceManager.instance.playerScript.playerBody.material
                 .SetFloat("_FresnelStrength", currentVal);

@@ -126,6 +126,8 @@ public class PlayerScript : MonoBehaviour
     {
         UIManager.OnResetClicked -= OnReset;
         GameManager.OnHeadUpdated -= OnSetCurrentHead;
+        // OnEnable starts the speed perk's score timer again.
+        CancelInvoke("AddScore");
     }
 
     public void ResetInvincibilityState()

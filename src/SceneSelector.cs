@@ -31,6 +31,10 @@ public class SceneSelector : MonoBehaviour {
            
     }
 
+    void OnDestroy () {
+        RemoteSettings.Updated -= GotRemoteSettings;
+    }
+
     private void GotRemoteSettings() {
         HasRecievedRemoteSettings = true;
 		// Each string setting is split on commas; a missing key gives the single value "Null".

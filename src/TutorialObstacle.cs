@@ -58,6 +58,10 @@ public class TutorialObstacle : MonoBehaviour
 
     void OnReset()
     {
+        // A running move and a pending in-target call are stopped, so neither undoes the reset.
+        LeanTween.cancel(targetParent);
+        CancelInvoke("SetInTarget");
+        isInTarget = false;
         targetParent.transform.localPosition = originalPosition;
         mat.SetTexture("_EmissionMap", defaultRenderTexture);
         mat.SetFloat("_FresnelStrength", 0);
