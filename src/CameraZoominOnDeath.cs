@@ -22,7 +22,7 @@ public class CameraZoominOnDeath : MonoBehaviour {
 
     void Start()
     {
-        thisCamera = (Camera)gameObject.GetComponent(typeof(Camera));
+        thisCamera = gameObject.GetComponent<Camera>();
     }
 
     /// <summary>
@@ -79,10 +79,9 @@ public class CameraZoominOnDeath : MonoBehaviour {
 
     IEnumerator ShakeCamera(float amplitude, float duration, float dampStartPercentage)
     {
-        // default is 0 for float, so the clamp range is 0..1.
-        dampStartPercentage = Mathf.Clamp(dampStartPercentage, default, 1);
+        dampStartPercentage = Mathf.Clamp(dampStartPercentage, 0, 1);
 
-        float elapsedTime = default;
+        float elapsedTime = 0;
         float damp = 1;
         // A shake that replaces a running one keeps that shake's origin in newPos, so the camera
         // goes back to where it stood before the first.

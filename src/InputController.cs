@@ -33,12 +33,12 @@ public class InputController : MonoBehaviour {
                 // Mouse input for android release
                 if (Input.GetMouseButtonDown(0) && GameManager.instance.isGameRunning)
                 {
-                    foreach (Obstacle obstacle in FindObjectsOfType(typeof(Obstacle)) as Obstacle[])
+                    foreach (Obstacle obstacle in FindObjectsOfType<Obstacle>())
                     {
                         if (obstacle.isInTarget)
                             obstacle.MoveObstacle();
                     }
-                    foreach (TutorialObstacle obstacle in FindObjectsOfType(typeof(TutorialObstacle)) as TutorialObstacle[])
+                    foreach (TutorialObstacle obstacle in FindObjectsOfType<TutorialObstacle>())
                     {
                         if (obstacle.isInTarget)
                             obstacle.MoveObstacle();

@@ -102,7 +102,7 @@ public class Leaderboard : MonoBehaviour
                         ReferenceManager.instance.uiManager.PanelsRerefences["MainMenu"].GetComponent<MainMenu>().SetHighScoreText();
                     }
 				}
-				GameObject temp = Instantiate (leaderboardListingPrefab, ContentHolder.transform) as GameObject;
+				GameObject temp = Instantiate (leaderboardListingPrefab, ContentHolder.transform);
                 listings.Add(temp);
 				LeaderboardListing listing = temp.GetComponent <LeaderboardListing> ();
                 listing.statValue.text = ReferenceManager.instance.loginManager.PlayerLeaderboards [statSearchedFor] [i].StatValue.ToString ();

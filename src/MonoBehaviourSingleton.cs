@@ -10,7 +10,7 @@ public class MonoBehaviourSingleton<T> : MonoBehaviour where T : Component
 			// Unity's overloaded null check also treats a destroyed component as null, so a
 			// destroyed instance is looked up again.
 			if (_instance == null) {
-				T[] objs = FindObjectsOfType (typeof(T)) as T[];
+				T[] objs = FindObjectsOfType<T> ();
 				if (objs.Length > 0) {
 					_instance = objs [0];
 				}

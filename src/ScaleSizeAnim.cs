@@ -33,7 +33,7 @@ public class ScaleSizeAnim : MonoBehaviour
     {
         if(isAttachedWithTarget)
         {
-            targetTransform = (RectTransform)GetComponent<RectTransform>();
+            targetTransform = GetComponent<RectTransform>();
         }
 		if(ResetScaleOnStart)
 		{
@@ -58,7 +58,7 @@ public class ScaleSizeAnim : MonoBehaviour
 		if(isRunning)
 		{
 			// playOnPause lets the tween run while Time.timeScale is 0.
-			LeanTween.scale((RectTransform)targetTransform, scaleVectorUp, timeToScale).setOnComplete(onComplete).setUseEstimatedTime(playOnPause).setEase(tweenType);
+			LeanTween.scale(targetTransform, scaleVectorUp, timeToScale).setOnComplete(onComplete).setUseEstimatedTime(playOnPause).setEase(tweenType);
 		}
     }
     void onComplete()
@@ -67,7 +67,7 @@ public class ScaleSizeAnim : MonoBehaviour
         {
 		   // Each shrink calls playTween on completion, so the up/down loop keeps going until
 		   // isRunning is false.
-		   LeanTween.scale((RectTransform)targetTransform, scaleVectorDown, timeToScale).setOnComplete(playTween).setUseEstimatedTime(playOnPause);
+		   LeanTween.scale(targetTransform, scaleVectorDown, timeToScale).setOnComplete(playTween).setUseEstimatedTime(playOnPause);
         }
         if (shouldDisable)
         {

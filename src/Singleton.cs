@@ -11,7 +11,7 @@ public class Singleton<T> : MonoBehaviour where T : Singleton<T>
             {
                 // Searched only when no instance is held, including after the held one was
                 // destroyed.
-                T[] objects = FindObjectsOfType(typeof(T)) as T[];
+                T[] objects = FindObjectsOfType<T>();
 
                 if (objects.Length != 0)
 

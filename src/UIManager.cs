@@ -219,22 +219,22 @@ public class UIManager : MonoBehaviour
                 if (PreferenceManager.GetCurrentMission == Constants.UnlockThreeHeads)
                 {
                     Debug.Log("mission");
-                    missions.CheckUnlockHeadsStatus(3, (int)Constants.UnlockThreeHeads);
+                    missions.CheckUnlockHeadsStatus(3, Constants.UnlockThreeHeads);
                 }
                 if (PreferenceManager.GetCurrentMission == Constants.UnlockNineHeads)
-                    missions.CheckUnlockHeadsStatus(9, (int)Constants.UnlockNineHeads);
+                    missions.CheckUnlockHeadsStatus(9, Constants.UnlockNineHeads);
                 if (PreferenceManager.GetCurrentMission == Constants.UnlockEighteenHeads)
-                    missions.CheckUnlockHeadsStatus(18, (int)Constants.UnlockEighteenHeads);
+                    missions.CheckUnlockHeadsStatus(18, Constants.UnlockEighteenHeads);
             }
             else
             {
                 PreferenceManager.GetUnlockedBodies++;
                 if (PreferenceManager.GetCurrentMission == Constants.UnlockThreeBodies)
-                    missions.CheckUnlockBodiesStatus(3, (int)Constants.UnlockThreeBodies);
+                    missions.CheckUnlockBodiesStatus(3, Constants.UnlockThreeBodies);
                 if (PreferenceManager.GetCurrentMission == Constants.UnlockSixBodies)
-                    missions.CheckUnlockBodiesStatus(6, (int)Constants.UnlockSixBodies);
+                    missions.CheckUnlockBodiesStatus(6, Constants.UnlockSixBodies);
                 if (PreferenceManager.GetCurrentMission == Constants.UnlockNineBodies)
-                    missions.CheckUnlockBodiesStatus(9, (int)Constants.UnlockNineBodies);
+                    missions.CheckUnlockBodiesStatus(9, Constants.UnlockNineBodies);
             }
         });
     }
@@ -440,15 +440,15 @@ public class UIManager : MonoBehaviour
     public void ShowGoAfterTime()
     {
         PanelsRerefences["HUD"].GetComponent<HUD>().goTextScript.gameObject.SetActive(true);
-        PanelsRerefences["HUD"].GetComponent<HUD>().goTextScript.TweenInGoText(GameManager.instance.isEnglish ? "SURVIVE!" : (string)ArabicSupport.ArabicFixer.Fix(" إنجو! "));
+        PanelsRerefences["HUD"].GetComponent<HUD>().goTextScript.TweenInGoText(GameManager.instance.isEnglish ? "SURVIVE!" : ArabicSupport.ArabicFixer.Fix(" إنجو! "));
     }
 
     private void OnLanguageChanged()
     {
-        PanelsRerefences["HUD"].GetComponent<HUD>().goTextScript.GetComponent<Text>().text = GameManager.instance.isEnglish ? "SURVIVE!" : (string)ArabicSupport.ArabicFixer.Fix(" إنجو! ");
+        PanelsRerefences["HUD"].GetComponent<HUD>().goTextScript.GetComponent<Text>().text = GameManager.instance.isEnglish ? "SURVIVE!" : ArabicSupport.ArabicFixer.Fix(" إنجو! ");
         // Reuses the randomText index picked in ShowLevelNumber, so a language switch translates
         // the same praise word rather than choosing a new one.
-        PanelsRerefences["HUD"].GetComponent<HUD>().LevelNumberStatic.text = (GameManager.instance.isEnglish ? "LEVEL " : (string)ArabicSupport.ArabicFixer.Fix(" مستوى ")) + LevelManager.instance.level.ToString();
+        PanelsRerefences["HUD"].GetComponent<HUD>().LevelNumberStatic.text = (GameManager.instance.isEnglish ? "LEVEL " : ArabicSupport.ArabicFixer.Fix(" مستوى ")) + LevelManager.instance.level.ToString();
         string randomOptions = string.Empty;
         switch (randomText)
         {
@@ -503,14 +503,14 @@ public class UIManager : MonoBehaviour
     public void ShowLevelNumber(int levelNumber)
     {
         this.levelNumber = levelNumber;
-        PanelsRerefences["HUD"].GetComponent<HUD>().LevelNumberStatic.text = (GameManager.instance.isEnglish ? "LEVEL " : (string)ArabicSupport.ArabicFixer.Fix(" مستوى ")) + LevelManager.instance.level.ToString();
+        PanelsRerefences["HUD"].GetComponent<HUD>().LevelNumberStatic.text = (GameManager.instance.isEnglish ? "LEVEL " : ArabicSupport.ArabicFixer.Fix(" مستوى ")) + LevelManager.instance.level.ToString();
         // Level 1 shows no praise. Random.Range(0, 4) with integers gives 0 to 3, which matches
         // the four cases.
         if (levelNumber>1)
         {
             // Turning the image off and on again makes it re-enable.
             PanelsRerefences["HUD"].GetComponent<HUD>().LevelNumberImage.gameObject.SetActive(false);
-            PanelsRerefences["HUD"].GetComponent<HUD>().LevelNumberStatic.text = (GameManager.instance.isEnglish ? "LEVEL " : (string)ArabicSupport.ArabicFixer.Fix(" مستوى ")) + LevelManager.instance.level.ToString();
+            PanelsRerefences["HUD"].GetComponent<HUD>().LevelNumberStatic.text = (GameManager.instance.isEnglish ? "LEVEL " : ArabicSupport.ArabicFixer.Fix(" مستوى ")) + LevelManager.instance.level.ToString();
             PanelsRerefences["HUD"].GetComponent<HUD>().LevelNumberImage.gameObject.SetActive(true);
             randomText = UnityEngine.Random.Range(0, 4);
             string randomOptions = string.Empty;
@@ -628,7 +628,7 @@ public class UIManager : MonoBehaviour
         LevelManager.instance.level = 1;
         GameManager.instance.GamePlayTimeForCurrentSession = 0;
         LevelManager.instance.CancelLevelUpInvoke();
-        PanelsRerefences["HUD"].GetComponent<HUD>().LevelNumberStatic.text = (GameManager.instance.isEnglish ? "LEVEL " : (string)ArabicSupport.ArabicFixer.Fix(" مستوى ")) + LevelManager.instance.level.ToString();
+        PanelsRerefences["HUD"].GetComponent<HUD>().LevelNumberStatic.text = (GameManager.instance.isEnglish ? "LEVEL " : ArabicSupport.ArabicFixer.Fix(" مستوى ")) + LevelManager.instance.level.ToString();
 
         DeactivateAllPanel();
 
