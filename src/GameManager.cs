@@ -188,9 +188,9 @@ public class GameManager : MonoBehaviour
     {
         UIManager.instance.DisableGrassEatUI();
         // FindWithTag needs these tags defined in the project, spelled exactly as written.
-        string envirntoment = Constants.IsArMode ? "AR_Environment" : "Enviroment";
-        Transform ArenvChild = GameObject.FindWithTag(envirntoment).transform; ;
-        foreach (Transform child in ArenvChild)
+        string environmentTag = Constants.IsArMode ? "AR_Environment" : "Enviroment";
+        Transform environment = GameObject.FindWithTag(environmentTag).transform;
+        foreach (Transform child in environment)
         {
          Destroy(child.gameObject);   
         }
@@ -240,9 +240,9 @@ public class GameManager : MonoBehaviour
         // Without SheepParent nothing spawns and the count is unchanged.
         if (instance.SheepParent != null)
         {
-            string envirntoment = Constants.IsArMode ? "AR_Environment" : "Enviroment";
+            string environmentTag = Constants.IsArMode ? "AR_Environment" : "Enviroment";
             GameObject effect = Instantiate(sheepSpawnParticles, new Vector3(x,instance.SheepParent.position.y,z), Quaternion.identity);
-            effect.transform.parent = GameObject.FindWithTag(envirntoment).transform;
+            effect.transform.parent = GameObject.FindWithTag(environmentTag).transform;
             // Picks a random prefab from index 0 to Count-1. The sheep sits 0.1 below
             // SheepParent's height, while the effect sits at that height.
             GameObject sheep = Instantiate(LevelManager.instance.sheeps[UnityEngine.Random.Range(0, LevelManager.instance.sheeps.Count)], new Vector3(x, instance.SheepParent.position.y-0.1f, z), Quaternion.identity);

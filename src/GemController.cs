@@ -23,7 +23,7 @@ public class GemController : MonoBehaviour
    
     float journeyLength,startTime;
     bool isMovingToTarg, isRotating, isScaleDown;
-    Vector3 randomVec;
+    Vector3 launchVector;
     public bool moveTowardsPlayer=false;
     public bool isVisible;
 
@@ -64,15 +64,14 @@ public class GemController : MonoBehaviour
        
         isScaleDown = false;
 
-        // A fixed launch vector; despite the name it is not random, and it also sets the spin axis
-        // in Update.
-        randomVec = new Vector3(-10, 6.5f, 0);
-        GetComponent<Rigidbody>().AddForce(randomVec * 45f);
+        // A fixed launch vector, which also sets the spin axis in Update.
+        launchVector = new Vector3(-10, 6.5f, 0);
+        GetComponent<Rigidbody>().AddForce(launchVector * 45f);
         // Only the X2 and X4 perks create coinsText, so it is touched only in those two states.
         if (PreferenceManager.GetPerksState == Constants.DoubleCoins || PreferenceManager.GetPerksState == Constants.CoinsX)
         {
             
-            coinsText.GetComponent<Rigidbody>().AddForce(randomVec * 45f);
+            coinsText.GetComponent<Rigidbody>().AddForce(launchVector * 45f);
             Destroy(coinsText, 0.1f);
         }
         targetObjectpos = target;    
@@ -122,30 +121,30 @@ public class GemController : MonoBehaviour
             ReferenceManager.instance.currencyManager.currencyInOneSession += gemAmount;
         }
 
-        MissionsScript obj = ReferenceManager.instance.uiManager.PanelsRerefences["Missions"].GetComponent<MissionsScript>();
+        MissionsScript missions = ReferenceManager.instance.uiManager.PanelsRerefences["Missions"].GetComponent<MissionsScript>();
         if(PreferenceManager.GetCurrentMission== Constants.CollectTenCoins)
         {
-            obj.CollectCoinsStatus(10, Constants.CollectTenCoins);
+            missions.CollectCoinsStatus(10, Constants.CollectTenCoins);
         }
         if (PreferenceManager.GetCurrentMission == Constants.CollectTwentyCoins)
         {
-            obj.CollectCoinsStatus(20, Constants.CollectTwentyCoins);
+            missions.CollectCoinsStatus(20, Constants.CollectTwentyCoins);
         }
         if (PreferenceManager.GetCurrentMission == Constants.CollectFourtyCoins)
         {
-            obj.CollectCoinsStatus(40, Constants.CollectFourtyCoins);
+            missions.CollectCoinsStatus(40, Constants.CollectFourtyCoins);
         }
         if (PreferenceManager.GetCurrentMission == Constants.CollectSixtyCoins)
         {
-            obj.CollectCoinsStatus(60, Constants.CollectSixtyCoins);
+            missions.CollectCoinsStatus(60, Constants.CollectSixtyCoins);
         }
         if (PreferenceManager.GetCurrentMission == Constants.CollectHundredCoins)
         {
-            obj.CollectCoinsStatus(100, Constants.CollectHundredCoins);
+            missions.CollectCoinsStatus(100, Constants.CollectHundredCoins);
         }
         if (PreferenceManager.GetCurrentMission == Constants.CollectOneFiftyCoins)
         {
-            obj.CollectCoinsStatus(150, Constants.CollectOneFiftyCoins);
+            missions.CollectCoinsStatus(150, Constants.CollectOneFiftyCoins);
         }
         ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].GetComponent<LooseScreen>().CoinsInSession++;
         Destroy(gameObject);
@@ -180,9 +179,9 @@ public class GemController : MonoBehaviour
             }
            
         }
-        // Spins every frame about randomVec; the rate is frame-dependent because it is not scaled
+        // Spins every frame about launchVector; the rate is frame-dependent because it is not scaled
         // by deltaTime.
-        transform.Rotate(randomVec * rotationSpeed);
+        transform.Rotate(launchVector * rotationSpeed);
     }
 
     IEnumerator ScaleDown()
@@ -254,30 +253,30 @@ public class GemController : MonoBehaviour
                     }
                     
 
-                    MissionsScript obj = ReferenceManager.instance.uiManager.PanelsRerefences["Missions"].GetComponent<MissionsScript>();
+                    MissionsScript missions = ReferenceManager.instance.uiManager.PanelsRerefences["Missions"].GetComponent<MissionsScript>();
                     if (PreferenceManager.GetCurrentMission == Constants.CollectTenCoins)
                     {
-                        obj.CollectCoinsStatus(10, Constants.CollectTenCoins);
+                        missions.CollectCoinsStatus(10, Constants.CollectTenCoins);
                     }
                     if (PreferenceManager.GetCurrentMission == Constants.CollectTwentyCoins)
                     {
-                        obj.CollectCoinsStatus(20, Constants.CollectTwentyCoins);
+                        missions.CollectCoinsStatus(20, Constants.CollectTwentyCoins);
                     }
                     if (PreferenceManager.GetCurrentMission == Constants.CollectFourtyCoins)
                     {
-                        obj.CollectCoinsStatus(40, Constants.CollectFourtyCoins);
+                        missions.CollectCoinsStatus(40, Constants.CollectFourtyCoins);
                     }
                     if (PreferenceManager.GetCurrentMission == Constants.CollectSixtyCoins)
                     {
-                        obj.CollectCoinsStatus(60, Constants.CollectSixtyCoins);
+                        missions.CollectCoinsStatus(60, Constants.CollectSixtyCoins);
                     }
                     if (PreferenceManager.GetCurrentMission == Constants.CollectHundredCoins)
                     {
-                        obj.CollectCoinsStatus(100, Constants.CollectHundredCoins);
+                        missions.CollectCoinsStatus(100, Constants.CollectHundredCoins);
                     }
                     if (PreferenceManager.GetCurrentMission == Constants.CollectOneFiftyCoins)
                     {
-                        obj.CollectCoinsStatus(150, Constants.CollectOneFiftyCoins);
+                        missions.CollectCoinsStatus(150, Constants.CollectOneFiftyCoins);
                     }
                     ReferenceManager.instance.uiManager.PanelsRerefences["LooseScreen"].GetComponent<LooseScreen>().CoinsInSession++;
                     isCurrencyAdded = true;

@@ -53,8 +53,8 @@ public class LevelManager : MonoBehaviour
         if (platformPrefab != null)
         {
             // FindWithTag needs the same tags GameManager uses, spelled exactly as written.
-            string envirntoment = Constants.IsArMode ? "AR_Environment" : "Enviroment";
-            currentPlatform = Instantiate(platformPrefab, GameObject.FindWithTag(envirntoment).transform);
+            string environmentTag = Constants.IsArMode ? "AR_Environment" : "Enviroment";
+            currentPlatform = Instantiate(platformPrefab, GameObject.FindWithTag(environmentTag).transform);
             // The platform's HurdleSpawner reads the level in its Start, so each platform spawns
             // the hazards of its own level, from the next frame on.
             StartCoroutine(StartHurdles(currentPlatform.GetComponent<HurdleSpawner>()));

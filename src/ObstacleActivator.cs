@@ -7,7 +7,7 @@ public class ObstacleActivator : MonoBehaviour
 {
     public Obstacle myObstacle;
     AudioSource obsSource;
-    AudioHandler ObstacleSfx;
+    AudioHandler audioHandler;
 
     private void OnTriggerEnter(Collider collision)
     {
@@ -34,8 +34,8 @@ public class ObstacleActivator : MonoBehaviour
         {
             obsSource = obstacle.gameObject.AddComponent<AudioSource>();
             obsSource.playOnAwake = false;
-            ObstacleSfx = ReferenceManager.instance.audioHandler;
-            obsSource.clip = ObstacleSfx.RotatorObstacleSfx;
+            audioHandler = ReferenceManager.instance.audioHandler;
+            obsSource.clip = audioHandler.RotatorObstacleSfx;
             obsSource.Play();
 
             

@@ -25,8 +25,8 @@ public class PlayerCloneManager : MonoBehaviour
         {
             Vector3 newPosition = ReferenceManager.instance.playerScript.gameObject.transform.position + offset;
             // Lerp by a fixed fraction every frame, so the smoothing speed depends on frame rate.
-            Vector3 velocity = Vector3.Lerp(transform.position, newPosition, Smoothness);
-            transform.position = velocity;
+            Vector3 smoothPosition = Vector3.Lerp(transform.position, newPosition, Smoothness);
+            transform.position = smoothPosition;
         }
     }
 

@@ -51,9 +51,9 @@ public class PlayerScript : MonoBehaviour
     private float timer;
     private Vector3 posRecord;
     public float currentAnimSpeed = 0.5f;
-    private GameObject obj;
-    private GameObject obj2;
-    private GameObject obj3;
+    private GameObject bloodObject;
+    private GameObject bloodObject2;
+    private GameObject bloodBurstObject;
 
     void Awake()
     {
@@ -319,13 +319,13 @@ public class PlayerScript : MonoBehaviour
             TapticManager.Impact(ImpactFeedback.Heavy);
         }
 
-        obj = Instantiate(bloodPrefab, bloodParent);
-        obj.transform.localPosition = Vector3.zero;
-        obj2 = Instantiate(bloodPrefab2, bloodParent);
-        obj2.transform.localPosition = Vector3.zero;
-        obj3 = Instantiate(bloodBurst, transform);
-        obj3.transform.localPosition = Vector3.zero;
-        obj3.SetActive(true);
+        bloodObject = Instantiate(bloodPrefab, bloodParent);
+        bloodObject.transform.localPosition = Vector3.zero;
+        bloodObject2 = Instantiate(bloodPrefab2, bloodParent);
+        bloodObject2.transform.localPosition = Vector3.zero;
+        bloodBurstObject = Instantiate(bloodBurst, transform);
+        bloodBurstObject.transform.localPosition = Vector3.zero;
+        bloodBurstObject.SetActive(true);
     }
 
     public void ResetPlayerProperties()
@@ -335,9 +335,9 @@ public class PlayerScript : MonoBehaviour
         invincibilityTimer.gameObject.SetActive(false);
         canRun = true;
         // Removes the blood kept in fields from the last invincible hit.
-        Destroy(obj);
-        Destroy(obj2);
-        Destroy(obj3);
+        Destroy(bloodObject);
+        Destroy(bloodObject2);
+        Destroy(bloodBurstObject);
     }
 
     void SetZoomInCamera()
@@ -362,13 +362,13 @@ public class PlayerScript : MonoBehaviour
         currentHead.GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(0, 10), Random.Range(0, 5),
             Random.Range(0, 5)), ForceMode.Impulse);
 
-        GameObject obj = Instantiate(bloodPrefab, bloodParent);
-        obj.transform.localPosition = Vector3.zero;
-        GameObject obj2 = Instantiate(bloodPrefab2, bloodParent);
-        obj2.transform.localPosition = Vector3.zero;
-        GameObject obj3 = Instantiate(bloodBurst, transform);
-        obj3.transform.localPosition = Vector3.zero;
-        obj3.SetActive(true);
+        GameObject bloodObject = Instantiate(bloodPrefab, bloodParent);
+        bloodObject.transform.localPosition = Vector3.zero;
+        GameObject bloodObject2 = Instantiate(bloodPrefab2, bloodParent);
+        bloodObject2.transform.localPosition = Vector3.zero;
+        GameObject bloodBurstObject = Instantiate(bloodBurst, transform);
+        bloodBurstObject.transform.localPosition = Vector3.zero;
+        bloodBurstObject.SetActive(true);
 
         PlayDeathAnimations();
     }
@@ -394,13 +394,13 @@ public class PlayerScript : MonoBehaviour
         currentHead.GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(0, 10), Random.Range(0, 5),
             Random.Range(0, 5)), ForceMode.Impulse);
 
-        GameObject obj = Instantiate(bloodPrefab, bloodParent);
-        obj.transform.localPosition = Vector3.zero;
-        GameObject obj2 = Instantiate(bloodPrefab2, bloodParent);
-        obj2.transform.localPosition = Vector3.zero;
-        GameObject obj3 = Instantiate(bloodBurst, transform);
-        obj3.transform.localPosition = Vector3.zero;
-        obj3.SetActive(true);
+        GameObject bloodObject = Instantiate(bloodPrefab, bloodParent);
+        bloodObject.transform.localPosition = Vector3.zero;
+        GameObject bloodObject2 = Instantiate(bloodPrefab2, bloodParent);
+        bloodObject2.transform.localPosition = Vector3.zero;
+        GameObject bloodBurstObject = Instantiate(bloodBurst, transform);
+        bloodBurstObject.transform.localPosition = Vector3.zero;
+        bloodBurstObject.SetActive(true);
 
         PlayDeathAnimations();
     }

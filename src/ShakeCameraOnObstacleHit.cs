@@ -15,9 +15,9 @@ public class ShakeCameraOnOstacleHit : MonoBehaviour
     void Start()
     {
         // The listener is added in Start, so invokes made before Start do nothing.
-        OnGroundHit.AddListener(Obs =>
+        OnGroundHit.AddListener(canShake =>
         {
-            if (Obs)
+            if (canShake)
             {
                 ReferenceManager.instance.playerCameraFolllow._ChildCamera.Shake(0.15f, 0.25f, 0.75f);
             }

@@ -9,7 +9,7 @@ public class TutorialObstacleActivator : MonoBehaviour
     public TutorialObstacle myObstacle;
 
     private AudioSource obsSource;
-    private AudioHandler ObstacleSfx;
+    private AudioHandler audioHandler;
 
     void OnTriggerEnter(Collider collision)
     {
@@ -37,8 +37,8 @@ public class TutorialObstacleActivator : MonoBehaviour
         {
             obsSource = obstacle.gameObject.AddComponent<AudioSource>();
             obsSource.playOnAwake = false;
-            ObstacleSfx = ReferenceManager.instance.audioHandler;
-            obsSource.clip = ObstacleSfx.RotatorObstacleSfx;
+            audioHandler = ReferenceManager.instance.audioHandler;
+            obsSource.clip = audioHandler.RotatorObstacleSfx;
             obsSource.Play();
         }
         else
