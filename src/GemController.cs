@@ -203,7 +203,7 @@ public class GemController : MonoBehaviour
     
     private void OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.tag == "Player")
+        if (col.gameObject.tag == Constants.Player_Tag)
         {
             if (!moveTowardsPlayer)
             {

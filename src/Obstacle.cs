@@ -70,7 +70,7 @@ public class Obstacle : MonoBehaviour
         if (obstacleType == Constants.ObstacleType.Rotator)
         {
             hasMoved = true;
-            LTDescr moveAnimation = LeanTween.rotateAround(targetParent, Vector3.back,360, RotateSpeed).setLoopClamp();
+            LeanTween.rotateAround(targetParent, Vector3.back,360, RotateSpeed).setLoopClamp();
         }
           
     }
@@ -89,7 +89,7 @@ public class Obstacle : MonoBehaviour
             {
                 // Set before the tween starts; only onReached clears it, and only for TwoWay.
                 isMoving = true;
-                LTDescr moveAnimation =LeanTween.moveLocal(targetParent, positionToReach, TimeToMove).setEase(tweenType).setOnComplete(onReached); // use a "LTDescr" type if you need more options and want to remember what you're meant to be doing
+                LeanTween.moveLocal(targetParent, positionToReach, TimeToMove).setEase(tweenType).setOnComplete(onReached);
                 if (obstacleType == Constants.ObstacleType.OneWay)
                 {
                     ReferenceManager.instance.audioHandler.OverrideModPitch(0.01f, 0.02f);
@@ -106,7 +106,7 @@ public class Obstacle : MonoBehaviour
                 // The running spin is cancelled first so two rotateAround tweens never drive the
                 // same object at once.
                 LeanTween.cancel(targetParent);
-                LTDescr moveAnimation = LeanTween.rotateAround(targetParent, Vector3.back, 360, RotateSpeed).setLoopClamp();     
+                LeanTween.rotateAround(targetParent, Vector3.back, 360, RotateSpeed).setLoopClamp();     
             }
             else if (obstacleType == Constants.ObstacleType.Animator)
             {
@@ -121,7 +121,7 @@ public class Obstacle : MonoBehaviour
             }
             else if (obstacleType == Constants.ObstacleType.PathChanger)
             {
-                LTDescr moveAnimation = LeanTween.rotateZ(targetParent, AngleToChange, RotateSpeedForAngle);
+                LeanTween.rotateZ(targetParent, AngleToChange, RotateSpeedForAngle);
             }
              
         }
@@ -133,7 +133,7 @@ public class Obstacle : MonoBehaviour
                 isMoving = true;
 
                
-                LTDescr moveAnimation = LeanTween.moveLocal(targetParent, originalPosition, TimeToMove).setEase(tweenType).setOnComplete(onReached); // use a "LTDescr" type if you need more options and want to remember what you're meant to be doing
+                LeanTween.moveLocal(targetParent, originalPosition, TimeToMove).setEase(tweenType).setOnComplete(onReached);
                 if (obstacleType == Constants.ObstacleType.OneWay)
                 {
                     ReferenceManager.instance.audioHandler.OverrideModPitch(0.01f, 0.02f);
@@ -150,7 +150,7 @@ public class Obstacle : MonoBehaviour
                 
                 LeanTween.cancel(targetParent);
                 // Opposite axis to the other branch, so each toggle reverses the spin direction.
-                LTDescr moveAnimation = LeanTween.rotateAround(targetParent, Vector3.forward, 360, RotateSpeed).setLoopClamp();           
+                LeanTween.rotateAround(targetParent, Vector3.forward, 360, RotateSpeed).setLoopClamp();           
             }
             else if (obstacleType == Constants.ObstacleType.Animator)
             {
@@ -162,7 +162,7 @@ public class Obstacle : MonoBehaviour
             }
             else if (obstacleType == Constants.ObstacleType.PathChanger)
             {
-                LTDescr moveAnimation = LeanTween.rotateZ(targetParent, resetAngle, RotateSpeedForAngle);
+                LeanTween.rotateZ(targetParent, resetAngle, RotateSpeedForAngle);
             }
         }        
     }

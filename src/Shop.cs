@@ -181,7 +181,7 @@ public class Shop : MonoBehaviour
             // Redraws until it lands on a tile whose isUnlocked is not 1, so the focused panel
             // needs at least one locked tile. checkRandomButtonState hides the button once none is
             // left.
-            while (PanelInList[currentStoreInFocus].Tiles[index].isUnlocked == 1)
+            while (PanelInList[currentStoreInFocus].Tiles[index].isUnlocked == Constants.Unlocked)
             {
                 index = UnityEngine.Random.Range(0, PanelInList[currentStoreInFocus].Tiles.Count);
             }
@@ -283,7 +283,7 @@ public class Shop : MonoBehaviour
             for (int j = 0; j < PanelInList[i].Tiles.Count; j++)
             {
                 GameManager.instance.currentItemString = PanelInList[i].name + PanelInList[i].Tiles[j].myIndex.ToString();
-                if (PreferenceManager.GetHeadState == 1)
+                if (PreferenceManager.GetHeadState == Constants.Unlocked)
                 {
                     totalUnlockedItems++;
                 }
@@ -307,7 +307,7 @@ public class Shop : MonoBehaviour
         {
             totalBodies++;
             GameManager.instance.currentItemString = PanelInList[PanelInList.Count - 2].name + PanelInList[PanelInList.Count - 2].Tiles[i].myIndex.ToString();
-            if (PreferenceManager.GetBodyMeshState == 1)
+            if (PreferenceManager.GetBodyMeshState == Constants.Unlocked)
             {
                 totalUnlockedItems++;
             }
@@ -338,7 +338,7 @@ public class Shop : MonoBehaviour
         {
             GameManager.instance.currentItemString = PanelInList[index].name + PanelInList[index].Tiles[j].myIndex.ToString();
 
-            if (PreferenceManager.GetHeadState == 0)
+            if (PreferenceManager.GetHeadState == Constants.Locked)
             {
                 state = true;
             }
@@ -352,7 +352,7 @@ public class Shop : MonoBehaviour
         // PreferenceManager.
         for (int i = 0; i < PanelInList[currentStoreInFocus].Tiles.Count; i++)
         {
-            if (PanelInList[currentStoreInFocus].Tiles[i].isUnlocked == 0)
+            if (PanelInList[currentStoreInFocus].Tiles[i].isUnlocked == Constants.Locked)
                 state = true;
         }
         return state;
