@@ -61,10 +61,8 @@ public class TutorialObstacle : MonoBehaviour
         // A running move and a pending in-target call are stopped, so neither undoes the reset.
         LeanTween.cancel(targetParent);
         CancelInvoke("SetInTarget");
-        isInTarget = false;
         targetParent.transform.localPosition = originalPosition;
-        mat.SetTexture("_EmissionMap", defaultRenderTexture);
-        mat.SetFloat("_FresnelStrength", 0);
+        SetOutOfTarget();
     }
 
     /// <summary>
